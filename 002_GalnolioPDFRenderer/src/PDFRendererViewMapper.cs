@@ -1,0 +1,34 @@
+using Android.App;
+using Android.Widget;
+
+using Java.Lang.Ref;
+
+using Galnolio.Pdfrenderer;
+
+namespace Galnolio.PDFRenderer
+{
+	public class PDFRendererViewMapper : ViewMapper
+	{
+		#region Constructor
+
+		public PDFRendererViewMapper() : base()
+		{
+			
+		}
+
+		#endregion
+
+		/// <summary>
+		/// Only page views release their bitmaps; other views are left as they are.
+		/// </summary>
+		public override void ApplyToView (Android.Views.View p0)
+		{
+			var bitmap = p0 as MuPDFPageView;
+
+			if (bitmap != null)
+			{
+				bitmap.ReleaseBitmaps ();
+			}
+		}
+	}
+}
