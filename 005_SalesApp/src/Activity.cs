@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using BelroNex.Mono;
 using BelroNex.Mono.Model;
-using BelroNex.Mono.OperatingSystemSupport;
 using Newtonsoft.Json;
 using SQLite;
 

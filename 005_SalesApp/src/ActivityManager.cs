@@ -5,7 +5,6 @@ using System.Threading;
 using RestSharp;
 using System.Linq;
 using BelroNex.Mono;
-using BelroNex.Mono.Store;
 
 namespace SalesApp
 {

@@ -5,7 +5,6 @@ using Newtonsoft.Json.Linq;
 using BelroNex.Mono;
 using BelroNex.Mono.Model;
 
-using BelroNex.View.Elements;
 
 using BelroNex.DownloadRepository;
 

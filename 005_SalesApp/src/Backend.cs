@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using System.Net;
 using RestSharp;
+using RestSharp.Authenticators;
 using Newtonsoft.Json;
 using BelroNex.Mono;
 using System.Collections.Generic;
@@ -56,7 +57,7 @@ namespace SalesApp
 			// AllowForbidden.
 			if (result.Status == HttpStatusCode.Unauthorized || result.Status == HttpStatusCode.Forbidden) {
 				if (!options.HasFlag(RequestOptions.AllowForbidden)) {
-					appData.Authentication.Logout (recoverable: true);
+					appData.Authentication.Logout (mark_login_needed: true);
 				}
 			}
 			return result;

@@ -1,4 +1,3 @@
-using BelroNex.Mono.Store;
 using Newtonsoft.Json;
 using SQLite;
 

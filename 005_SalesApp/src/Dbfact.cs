@@ -1,5 +1,4 @@
 using SQLite;
-using BelroNex.Mono.Store;
 using Newtonsoft.Json;
 
 namespace SalesApp

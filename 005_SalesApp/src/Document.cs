@@ -1,5 +1,4 @@
 using System;
-using BelroNex.Mono.Store;
 using Newtonsoft.Json;
 using SQLite;
 using System.Collections.Generic;

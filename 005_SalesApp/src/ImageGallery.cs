@@ -1,5 +1,4 @@
 using System;
-using BelroNex.Mono.Store;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using SQLite;

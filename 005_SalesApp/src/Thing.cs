@@ -1,5 +1,4 @@
 using BelroNex.Mono;
-using BelroNex.Mono.Store;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;

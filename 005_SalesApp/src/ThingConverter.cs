@@ -1,6 +1,5 @@
 using System;
 using BelroNex.Mono;
-using BelroNex.Mono.Store;
 using Newtonsoft.Json.Linq;
 
 namespace SalesApp

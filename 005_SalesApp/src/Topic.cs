@@ -21,7 +21,6 @@ namespace SalesApp
 		[JsonProperty("view")]
 		public string View { get; set; }
 
-		[Ignore]
 		private View rootView;
 		
 		public Dictionary<string, Attachment> JsonAttachments => Branding?.Assets;

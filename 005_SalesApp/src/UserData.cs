@@ -8,7 +8,6 @@ using Newtonsoft.Json;
 using BelroNex.Mono;
 using BelroNex.Mono.Model;
 
-using BelroNex.DownloadRepository.Downloader;
 
 namespace SalesApp
 {

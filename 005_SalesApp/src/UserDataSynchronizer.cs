@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using BelroNex.Mono;
 using BelroNex.Mono.Model;
-using Backend;
+using static SalesApp.Backend;
 
 namespace SalesApp {
     /// <summary>

@@ -14,7 +14,6 @@ namespace BelroNex.Mono.Model
 		/// <summary>
 		/// Not stored in the database. It is set when the record is added, updated, synced or read.
 		/// </summary>
-		[Ignore]
 		internal AbstractDataManager manager;
 
 		[JsonIgnore]

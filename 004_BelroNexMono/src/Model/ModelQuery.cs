@@ -61,7 +61,7 @@ namespace BelroNex.Mono.Model
 		}
 
 		public ModelQuery<T> Clone() {
-			return new ModelQuery<T> (this, this.query.Clone());
+			return new ModelQuery<T> (this, this.query.Clone<T>());
 		}
 
 		public ModelQuery<T> Where(Expression<Func<T, bool>> predExpr) {

@@ -120,14 +120,14 @@ namespace BelroNex.Mono.Model
 		public int DeleteSync (object obj)
 		{
 			return scheduler.Execute<int> ((connection) => {
-				return connection.Delete<object> (obj);
+				return connection.Delete (obj);
 			});
 		}
 
 		public void Delete (object obj)
 		{
 			scheduler.ExecuteNonQuery ((connection) => {
-				connection.Delete<object> (obj);
+				connection.Delete (obj);
 			});
 		}
 		

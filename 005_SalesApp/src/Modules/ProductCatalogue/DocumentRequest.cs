@@ -69,6 +69,9 @@ namespace SalesApp.Modules.ProductCatalogue
 			}
 		}
 
+		[JsonIgnore]
+		public IEnumerable<string> SelectedDocuments { get { return Documents; } }
+
 		public Boolean HasSelected(Document doc)
 		{
 			return Documents.Contains (doc.Id);
