@@ -8,6 +8,7 @@ using System.Drawing;
 
 namespace SalesApp.Droid
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Frame that inflates the language button layout. Its colour and language setters have empty
     /// bodies and change nothing.

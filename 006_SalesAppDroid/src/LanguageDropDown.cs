@@ -11,6 +11,7 @@ using System.Collections.Generic;
 
 namespace SalesApp.Droid
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Button that opens a popup list of languages and reports the chosen language key through
     /// SelectCurrenLanguage.

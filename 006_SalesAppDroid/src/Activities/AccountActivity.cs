@@ -12,6 +12,7 @@ using Android.Net;
 
 namespace SalesApp.Droid.Activities
 {
+	using View = Android.Views.View;
 	/// <summary>
 	/// This tablet host for the account screen sets the layout and optionally swaps in the
 	/// configured header logo.

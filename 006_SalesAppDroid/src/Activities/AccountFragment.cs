@@ -13,6 +13,7 @@ using Android.Views.InputMethods;
 using SalesApp.Droid.Fragments;
 
 namespace SalesApp.Droid.Activities {
+	using View = Android.Views.View;
 	[Activity]
 	public class AccountFragment : BaseFragment, View.IOnTouchListener {
 		/// <summary>

@@ -14,6 +14,7 @@ using System.Collections.Generic;
 
 namespace SalesApp.Droid.Activities
 {
+	using View = Android.Views.View;
 	[Activity]
 	public class BaseActivity : FragmentActivity, View.IOnTouchListener
 	{

@@ -31,6 +31,7 @@ using ZXing.QrCode;
 using System.Text;
 
 namespace SalesApp.Droid.Activities {
+	using View = Android.Views.View;
 	[Activity ()]
 	public class FormFragment : BaseFragment, View.IOnTouchListener
 	{
@@ -335,7 +336,7 @@ namespace SalesApp.Droid.Activities {
 
 			// With no active topic the form stays empty and no error is raised.
 			if(SalesAppApplication.UserData.ActiveTopic != null){
-				View mainCatalog = SalesAppApplication.UserData.ActiveTopic.RootView;
+				SalesApp.View mainCatalog = SalesAppApplication.UserData.ActiveTopic.RootView;
 				var formView = mainCatalog.Children().Where (v => v.Kind == "ProductCatalogueInfo").FirstOrDefault ();
 				if (formView != null) {
 					var infoViewConfig = formView.Config<InfoViewConfig> ();
@@ -407,7 +408,7 @@ namespace SalesApp.Droid.Activities {
 
 		void InitializeInfoModule()
 		{
-			View mainCatalog = SalesAppApplication.UserData.ActiveTopic.RootView;
+			SalesApp.View mainCatalog = SalesAppApplication.UserData.ActiveTopic.RootView;
 			// First() throws when there is no ProductCatalogueInfo view, and ActiveTopic is not
 			// null-checked here, unlike in InitializeForm; OnActivityCreated calls this right
 			// after InitializeForm.

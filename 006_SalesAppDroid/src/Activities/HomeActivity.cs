@@ -25,6 +25,7 @@ using Android.Views.InputMethods;
 
 namespace SalesApp.Droid.Activities
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Home screen host. Tablets place both menus in one top bar and open most secondary screens as
     /// separate activities; phones use a drawer flyout plus a top bar and show those screens as
@@ -397,7 +398,7 @@ namespace SalesApp.Droid.Activities
 				UserData.ActivityManager.ResumeTracking();
 				groupItems = new List<DbfactGroup>();
 
-                View root = UserData.ActiveTopic.RootView;
+                SalesApp.View root = UserData.ActiveTopic.RootView;
                 // Each start resets the session language to the user's default preference.
                 SalesAppApplication.UserData.CurrentLanguage = SalesAppApplication.UserData.User.Preferences.DefaultLanguage;
 
@@ -642,7 +643,7 @@ namespace SalesApp.Droid.Activities
                     ShowSwitchTopicScreen();
                 }
 
-                View root = topicForReload.RootView;
+                SalesApp.View root = topicForReload.RootView;
                 QueryList<Category> qList = new QueryList<Category>(UserData, root.Query);
 
 

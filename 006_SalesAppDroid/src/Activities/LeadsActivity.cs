@@ -13,6 +13,8 @@ using SalesApp.Core.Wrapper.Product;
 
 namespace SalesApp.Droid.Activities
 {
+    using View = Android.Views.View;
+    using Activity = Android.App.Activity;
     [Activity]
     public class LeadsActivity : BaseActivity, View.IOnTouchListener
     {

@@ -14,6 +14,7 @@ using System;
 
 namespace SalesApp.Droid.Activities
 {
+    using View = Android.Views.View;
     public class LoginActivity : BaseActivity, View.IOnTouchListener
     {
         private LoginState state;

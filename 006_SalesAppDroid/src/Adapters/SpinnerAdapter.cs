@@ -6,6 +6,7 @@ using SalesApp.Droid.Widgets;
 
 namespace SalesApp.Droid.Adapters
 {
+    using View = Android.Views.View;
     public class SpinnerAdapter : BaseAdapter
     {
         Context context;

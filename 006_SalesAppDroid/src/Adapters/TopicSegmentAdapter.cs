@@ -15,6 +15,7 @@ using SalesApp.Droid.Widgets;
 
 namespace SalesApp.Droid.Adapters
 {
+    using View = Android.Views.View;
     public class TopicSegmentAdapter : BaseAdapter
     {
         Context context;

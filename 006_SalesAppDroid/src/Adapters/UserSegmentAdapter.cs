@@ -15,6 +15,7 @@ using SalesApp.Core.Modules.UserManagement;
 
 namespace SalesApp.Droid.Adapters
 {
+    using View = Android.Views.View;
     public class UserSegmentAdapter : BaseAdapter
     {
         Context context;

@@ -9,11 +9,11 @@ using SalesApp.Droid.Activities;
 using Android.Text;
 using SalesApp.Droid.Widgets;
 using SalesApp.Droid.Helpers;
-using SalesApp.Droid.SalesAppApplication;
 using Android.Widget;
 
 namespace SalesApp.Droid.Fragments
 {
+	using View = Android.Views.View;
 	/// <summary>
 	/// Phone login screen. The login and registration forms are inline layouts in one view,
 	/// switched by visibility instead of popups.

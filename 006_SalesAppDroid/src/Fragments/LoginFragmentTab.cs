@@ -7,12 +7,12 @@ using DroidCoordinator = SalesApp.Droid.Coordinators.Coordinator;
 using Android.Content;
 using SalesApp.Droid.Activities;
 using SalesApp.Droid.Widgets;
-using SalesApp.Droid.SalesAppApplication;
 using Android.Widget;
 using SalesApp.Droid.Helpers;
 
 namespace SalesApp.Droid.Fragments
 {
+	using View = Android.Views.View;
 	/// <summary>
 	/// Tablet login screen. Each state opens a new popup over the layout, after dismissing the
 	/// previous popups.

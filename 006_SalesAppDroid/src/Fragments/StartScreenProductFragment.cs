@@ -12,13 +12,14 @@ using Android.Widget;
 using Android.Runtime;
 using BelroNex.DownloadRepository;
 using SalesApp.Droid.Activities;
-using SalesApp.Droid.SalesAppApplication;
 using SalesApp.Droid.Widgets;
 using SalesApp.Droid.Adapters.MediaThumbAdapter;
 using SalesApp.Droid.Helpers;
 
 namespace SalesApp.Droid.Fragments
 {
+    using View = Android.Views.View;
+    using Activity = Android.App.Activity;
     /// <summary>
     /// Shows one product, picked by GroupPosition and ChildPosition, together with its selectable
     /// media list.
@@ -110,7 +111,7 @@ namespace SalesApp.Droid.Fragments
 			mediaThumbList = viewContainer.FindViewById<MediaThumbList> (Resource.Id.productMediaGridView);
 			selectAllButton = viewContainer.FindViewById<TypefaceButton> (Resource.Id.select_all_button);
 			selectAllButton.SetBackgroundFocusColor(colorFontNormal, colorFocus);
-            selectAllButton.SetFontColor(Color.ParseColor(this.SalesAppApplication.state.BlueButtonFontColor));
+            selectAllButton.SetFontColor(Color.ParseColor(this.SalesAppApplication.State.BlueButtonFontColor));
 			
 			string text = Resources.GetString (Resource.String.select_all);
 			selectAllButton.Text = text;

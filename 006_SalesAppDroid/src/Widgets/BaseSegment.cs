@@ -7,6 +7,7 @@ using Android.Widget;
 
 namespace SalesApp.Droid.Widgets
 {
+	using View = Android.Views.View;
 	/// <summary>
 	/// Base class for segment types.
 	/// </summary>

@@ -9,6 +9,7 @@ using Android.Graphics;
 
 namespace SalesApp.Droid.Widgets
 {
+	using View = Android.Views.View;
 	/// <summary>
 	/// Circular toggle that swaps the blue and grey drawables and shows the image only while it is
 	/// checked.

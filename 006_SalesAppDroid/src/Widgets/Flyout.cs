@@ -15,6 +15,7 @@ using Android.Animation;
 
 namespace SalesApp.Droid.Widgets
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Navigation menu used on phones. It inflates its own layout, forwards button taps to the
     /// Action properties and follows the user's current language.

@@ -8,6 +8,7 @@ using SalesApp.Modules.ProductCatalogue;
 
 namespace SalesApp.Droid.Widgets
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Drop-down input bound to one field of a document request; the chosen entry is written back
     /// under the field's id.

@@ -12,6 +12,7 @@ using SalesApp.Modules.ProductCatalogue;
 
 namespace SalesApp.Droid.Widgets
 {
+	using View = Android.Views.View;
 	/// <summary>
 	/// Multi-choice field: one checkbox per option, plus an optional free-text "other" answer
 	/// stored in the same list.

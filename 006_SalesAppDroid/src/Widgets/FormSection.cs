@@ -9,6 +9,7 @@ using Color = Android.Graphics.Color;
 
 namespace SalesApp.Droid.Widgets
 {
+    using View = Android.Views.View;
     /// <summary>
     /// One titled block of inputs; each field definition becomes a widget that implements
     /// IInputField.

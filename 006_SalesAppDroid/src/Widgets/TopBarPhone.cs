@@ -11,6 +11,7 @@ using Android.Graphics;
 
 namespace SalesApp.Droid.Widgets
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Phone top bar. It inflates the same layout as the tablet bar but uses only the progress bar,
     /// the flyout opener and the logo.

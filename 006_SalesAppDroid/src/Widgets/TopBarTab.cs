@@ -13,6 +13,7 @@ using SalesApp.Droid.Adapters;
 
 namespace SalesApp.Droid.Widgets
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Top bar that serves both layouts. On tablets it holds the user and language dropdowns, the
     /// topics and keep-in-touch buttons and the logo. On phones it holds only the flyout opener
@@ -164,7 +165,7 @@ namespace SalesApp.Droid.Widgets
                 KeepInTouchButton = viewContainer.FindViewById<KeepInTouchButton>(Resource.Id.topBar_keepInTouch_button);
                 // BlueButtonFontColor and the selection colour must be valid colour strings, or
                 // Color.ParseColor throws during construction.
-                KeepInTouchButton.SetFontColor(Color.ParseColor(application.state.BlueButtonFontColor));
+                KeepInTouchButton.SetFontColor(Color.ParseColor(application.State.BlueButtonFontColor));
                 copilotLogo = viewContainer.FindViewById<ImageView>(Resource.Id.topBar_copilot_logo);
 
                 KeepInTouchButton.Click += OnKeepInTouchButtonClick;

@@ -12,6 +12,7 @@ using SalesApp.Droid.Widgets.Interfaces;
 
 namespace SalesApp.Droid.Widgets
 {
+    using View = Android.Views.View;
     /// <summary>
     /// A LinearLayout that shows the chosen value in a text view and, on tap, lists Items in an
     /// AlertDialog; the dialog calls back into OnClick on this class.

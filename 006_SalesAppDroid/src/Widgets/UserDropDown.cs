@@ -12,6 +12,7 @@ using SalesApp.Droid.Widgets;
 
 namespace SalesApp.Droid.Widgets
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Settings icon that toggles a popup menu showing the user's name and username, plus entries
     /// for account settings, lead management and user switching.

@@ -8,6 +8,7 @@ using System;
 
 namespace SalesApp.Droid.Widgets
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Single-title row in the user menu. UserDropDown finds it by id and sets its text from string
     /// resources.

@@ -8,6 +8,7 @@ using System;
 
 namespace SalesApp.Droid.Widgets
 {
+    using View = Android.Views.View;
     /// <summary>
     /// Menu header row with a title line and a second text line that UserDropDown fills with the
     /// username.

@@ -18,6 +18,8 @@ using System.Threading.Tasks;
 
 namespace SalesApp.Droid.Adapters.MediaThumbAdapter
 {
+	using View = Android.Views.View;
+	using Activity = Android.App.Activity;
 	// the wrapper is used when deciding what to present to the user, so we can track his selection and display it
 	public class MediaThumbAdapter : BaseAdapter<WrappedThing>
 	{
