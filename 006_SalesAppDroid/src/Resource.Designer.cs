@@ -155,7 +155,6 @@ namespace SalesApp.Droid {
 			global::Galnolio.PDFRenderer.Resource.String.version = global::SalesApp.Droid.Resource.String.version;
 			global::Galnolio.PDFRenderer.Resource.String.yes = global::SalesApp.Droid.Resource.String.yes;
 			global::Galnolio.PDFRenderer.Resource.Style.AppBaseTheme = global::SalesApp.Droid.Resource.Style.AppBaseTheme;
-			global::DownloadRepository.Android.Resource.String.library_name = global::SalesApp.Droid.Resource.String.library_name;
 			global::ZXing.Mobile.Resource.Id.contentFrame = global::SalesApp.Droid.Resource.Id.contentFrame;
 			global::ZXing.Mobile.Resource.Layout.zxingscanneractivitylayout = global::SalesApp.Droid.Resource.Layout.zxingscanneractivitylayout;
 			global::ZXing.Mobile.Resource.Layout.zxingscannerfragmentlayout = global::SalesApp.Droid.Resource.Layout.zxingscannerfragmentlayout;
@@ -169,6 +168,12 @@ namespace SalesApp.Droid {
 			// aapt resource value: 0x7f040001
 			public const int slide_right = 2130968577;
 			
+			// aapt resource value: 0x7f040002
+			public const int push_rigth_in = 2130968578;
+			
+			// aapt resource value: 0x7f040003
+			public const int push_rigth_out = 2130968579;
+			
 			static Animation() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -181,6 +186,9 @@ namespace SalesApp.Droid {
 			
 			// aapt resource value: 0x7f010000
 			public const int fontPath = 2130771968;
+			
+			// aapt resource value: 0x7f010001
+			public const int typeface = 2130771969;
 			
 			static Attribute() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -282,6 +290,18 @@ namespace SalesApp.Droid {
 			
 			// aapt resource value: 0x7f060010
 			public const int white = 2131099664;
+			
+			// aapt resource value: 0x7f06001a
+			public const int accent_red = 2131099674;
+			
+			// aapt resource value: 0x7f06001b
+			public const int fadedBlack = 2131099675;
+			
+			// aapt resource value: 0x7f06001c
+			public const int HealthSocial = 2131099676;
+			
+			// aapt resource value: 0x7f06001d
+			public const int scanPopUpBarcodeBackground = 2131099677;
 			
 			static Color() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -683,6 +703,39 @@ namespace SalesApp.Droid {
 			// aapt resource value: 0x7f08005a
 			public const int user_list_verticalSpacing = 2131230810;
 			
+			// aapt resource value: 0x7f080082
+			public const int borderWidth = 2131230850;
+			
+			// aapt resource value: 0x7f080083
+			public const int componentHorizontalMargin = 2131230851;
+			
+			// aapt resource value: 0x7f080084
+			public const int componentHorizontalPadding = 2131230852;
+			
+			// aapt resource value: 0x7f080085
+			public const int componentVerticalPadding = 2131230853;
+			
+			// aapt resource value: 0x7f080086
+			public const int corner_radios = 2131230854;
+			
+			// aapt resource value: 0x7f080087
+			public const int elementListMargin = 2131230855;
+			
+			// aapt resource value: 0x7f080088
+			public const int formElementsFontSize = 2131230856;
+			
+			// aapt resource value: 0x7f080089
+			public const int padding = 2131230857;
+			
+			// aapt resource value: 0x7f08008a
+			public const int scanPopUpButtonRadius = 2131230858;
+			
+			// aapt resource value: 0x7f08008b
+			public const int selected_border_size = 2131230859;
+			
+			// aapt resource value: 0x7f08008c
+			public const int sizeBorderNormal = 2131230860;
+			
 			static Dimension() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -905,6 +958,18 @@ namespace SalesApp.Droid {
 			
 			// aapt resource value: 0x7f020046
 			public const int user = 2130837574;
+			
+			// aapt resource value: 0x7f020047
+			public const int checkbox = 2130837575;
+			
+			// aapt resource value: 0x7f020048
+			public const int HealthApps_Apps_DiseaseTypes = 2130837576;
+			
+			// aapt resource value: 0x7f020049
+			public const int HealthApps_Apps_OMT = 2130837577;
+			
+			// aapt resource value: 0x7f02004a
+			public const int tick_icon_black = 2130837578;
 			
 			static Drawable() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1486,6 +1551,303 @@ namespace SalesApp.Droid {
 			// aapt resource value: 0x7f0b0076
 			public const int webview = 2131427446;
 			
+			// aapt resource value: 0x7f0b00be
+			public const int accountActivity_accountContent = 2131427518;
+			
+			// aapt resource value: 0x7f0b00bf
+			public const int accountActivity_cancel_button = 2131427519;
+			
+			// aapt resource value: 0x7f0b00c0
+			public const int accountActivity_copilot_logo = 2131427520;
+			
+			// aapt resource value: 0x7f0b00c1
+			public const int accountActivity_language_selector = 2131427521;
+			
+			// aapt resource value: 0x7f0b00c2
+			public const int accountActivity_personalMessage = 2131427522;
+			
+			// aapt resource value: 0x7f0b00c3
+			public const int accountActivity_save_button = 2131427523;
+			
+			// aapt resource value: 0x7f0b00c4
+			public const int accountActivity_userSegmentContainer = 2131427524;
+			
+			// aapt resource value: 0x7f0b00c5
+			public const int AccountSettings = 2131427525;
+			
+			// aapt resource value: 0x7f0b00c6
+			public const int agfaid_widget = 2131427526;
+			
+			// aapt resource value: 0x7f0b00c7
+			public const int barcode_layout_with_title = 2131427527;
+			
+			// aapt resource value: 0x7f0b00c8
+			public const int barcode_title = 2131427528;
+			
+			// aapt resource value: 0x7f0b00c9
+			public const int barcodeLayoutTablet = 2131427529;
+			
+			// aapt resource value: 0x7f0b00ca
+			public const int barcodeTextViewTablet = 2131427530;
+			
+			// aapt resource value: 0x7f0b00cb
+			public const int btn_copilot_logo = 2131427531;
+			
+			// aapt resource value: 0x7f0b00cc
+			public const int btn_Flyout = 2131427532;
+			
+			// aapt resource value: 0x7f0b00cd
+			public const int btnCancel = 2131427533;
+			
+			// aapt resource value: 0x7f0b00ce
+			public const int btnCategoryFilter = 2131427534;
+			
+			// aapt resource value: 0x7f0b00cf
+			public const int btnSave = 2131427535;
+			
+			// aapt resource value: 0x7f0b00d0
+			public const int cancelOrderButton = 2131427536;
+			
+			// aapt resource value: 0x7f0b00d1
+			public const int cancelOrderButtonPhone = 2131427537;
+			
+			// aapt resource value: 0x7f0b00d2
+			public const int categoryListView = 2131427538;
+			
+			// aapt resource value: 0x7f0b00d3
+			public const int CheckBoxesLayout = 2131427539;
+			
+			// aapt resource value: 0x7f0b00d4
+			public const int circleToggleButton = 2131427540;
+			
+			// aapt resource value: 0x7f0b00d5
+			public const int circleToggleButtonImage = 2131427541;
+			
+			// aapt resource value: 0x7f0b00d6
+			public const int closeSessionButton = 2131427542;
+			
+			// aapt resource value: 0x7f0b00d7
+			public const int closeSessionButtonPhone = 2131427543;
+			
+			// aapt resource value: 0x7f0b00d8
+			public const int copilot_logo = 2131427544;
+			
+			// aapt resource value: 0x7f0b00d9
+			public const int CRTypefaceSpinnerContent = 2131427545;
+			
+			// aapt resource value: 0x7f0b00da
+			public const int CRTypefaceSpinnerText = 2131427546;
+			
+			// aapt resource value: 0x7f0b00db
+			public const int Email = 2131427547;
+			
+			// aapt resource value: 0x7f0b00dc
+			public const int enterBarcodeLayoutTablet = 2131427548;
+			
+			// aapt resource value: 0x7f0b00dd
+			public const int enterBarcodeTextViewTablet = 2131427549;
+			
+			// aapt resource value: 0x7f0b00de
+			public const int firstname_widget = 2131427550;
+			
+			// aapt resource value: 0x7f0b00df
+			public const int flyout_layout_keep_in_touch_button = 2131427551;
+			
+			// aapt resource value: 0x7f0b00e0
+			public const int flyout_layout_keep_in_touch_button_badge = 2131427552;
+			
+			// aapt resource value: 0x7f0b00e1
+			public const int flyout_layout_language_button = 2131427553;
+			
+			// aapt resource value: 0x7f0b00e2
+			public const int flyout_layout_topics_button = 2131427554;
+			
+			// aapt resource value: 0x7f0b00e3
+			public const int flyout_layout_user_details_container = 2131427555;
+			
+			// aapt resource value: 0x7f0b00e4
+			public const int flyout_layout_user_dropDown_button = 2131427556;
+			
+			// aapt resource value: 0x7f0b00e5
+			public const int flyout_manage_leads_button = 2131427557;
+			
+			// aapt resource value: 0x7f0b00e6
+			public const int flyout_my_account_button = 2131427558;
+			
+			// aapt resource value: 0x7f0b00e7
+			public const int flyout_switch_user_button = 2131427559;
+			
+			// aapt resource value: 0x7f0b00e8
+			public const int flyoutMenu = 2131427560;
+			
+			// aapt resource value: 0x7f0b00e9
+			public const int form_section_list = 2131427561;
+			
+			// aapt resource value: 0x7f0b00ea
+			public const int heading_copilot_logo = 2131427562;
+			
+			// aapt resource value: 0x7f0b00eb
+			public const int homeActivityView = 2131427563;
+			
+			// aapt resource value: 0x7f0b00ec
+			public const int inputBarcodeTextViewTablet = 2131427564;
+			
+			// aapt resource value: 0x7f0b00ed
+			public const int label_edittext = 2131427565;
+			
+			// aapt resource value: 0x7f0b00ee
+			public const int language = 2131427566;
+			
+			// aapt resource value: 0x7f0b00ef
+			public const int language_selection_tick_icon = 2131427567;
+			
+			// aapt resource value: 0x7f0b00f0
+			public const int language_selector_button_text = 2131427568;
+			
+			// aapt resource value: 0x7f0b00f1
+			public const int language_widget = 2131427569;
+			
+			// aapt resource value: 0x7f0b00f2
+			public const int LanguageDropDownListView = 2131427570;
+			
+			// aapt resource value: 0x7f0b00f3
+			public const int lastname_widget = 2131427571;
+			
+			// aapt resource value: 0x7f0b00f4
+			public const int leads_content = 2131427572;
+			
+			// aapt resource value: 0x7f0b00f5
+			public const int loading_content = 2131427573;
+			
+			// aapt resource value: 0x7f0b00f6
+			public const int loadingBar = 2131427574;
+			
+			// aapt resource value: 0x7f0b00f7
+			public const int loadingText = 2131427575;
+			
+			// aapt resource value: 0x7f0b00f8
+			public const int login_activity_content = 2131427576;
+			
+			// aapt resource value: 0x7f0b00f9
+			public const int login_button = 2131427577;
+			
+			// aapt resource value: 0x7f0b00fa
+			public const int login_edittext = 2131427578;
+			
+			// aapt resource value: 0x7f0b00fb
+			public const int login_fragment_content = 2131427579;
+			
+			// aapt resource value: 0x7f0b00fc
+			public const int login_logo = 2131427580;
+			
+			// aapt resource value: 0x7f0b00fd
+			public const int loginPhoneProgressBar = 2131427581;
+			
+			// aapt resource value: 0x7f0b00fe
+			public const int no_file_available_btn_ok = 2131427582;
+			
+			// aapt resource value: 0x7f0b00ff
+			public const int orderformContent = 2131427583;
+			
+			// aapt resource value: 0x7f0b0100
+			public const int organization_edittext = 2131427584;
+			
+			// aapt resource value: 0x7f0b0101
+			public const int password_edittext = 2131427585;
+			
+			// aapt resource value: 0x7f0b0102
+			public const int phone_drawerLayout = 2131427586;
+			
+			// aapt resource value: 0x7f0b0103
+			public const int photoLayoutTablet = 2131427587;
+			
+			// aapt resource value: 0x7f0b0104
+			public const int photoTextViewTablet = 2131427588;
+			
+			// aapt resource value: 0x7f0b0105
+			public const int Plus = 2131427589;
+			
+			// aapt resource value: 0x7f0b0106
+			public const int productMediaGridView = 2131427590;
+			
+			// aapt resource value: 0x7f0b0107
+			public const int products_photo = 2131427591;
+			
+			// aapt resource value: 0x7f0b0108
+			public const int registration_button = 2131427592;
+			
+			// aapt resource value: 0x7f0b0109
+			public const int registration_login_form = 2131427593;
+			
+			// aapt resource value: 0x7f0b010a
+			public const int registration_resgistration_form = 2131427594;
+			
+			// aapt resource value: 0x7f0b010b
+			public const int scanPopUpBarcodeBtnCancle = 2131427595;
+			
+			// aapt resource value: 0x7f0b010c
+			public const int scanPopUpBarcodeBtnEnter = 2131427596;
+			
+			// aapt resource value: 0x7f0b010d
+			public const int scanPopUpBarcodeInEdtBarcode = 2131427597;
+			
+			// aapt resource value: 0x7f0b010e
+			public const int scanPopUpBarcodeInEdtText = 2131427598;
+			
+			// aapt resource value: 0x7f0b010f
+			public const int select_all_button = 2131427599;
+			
+			// aapt resource value: 0x7f0b0110
+			public const int thumb = 2131427600;
+			
+			// aapt resource value: 0x7f0b0111
+			public const int Title = 2131427601;
+			
+			// aapt resource value: 0x7f0b0112
+			public const int top_bar_phone_show_flyout_button = 2131427602;
+			
+			// aapt resource value: 0x7f0b0113
+			public const int topBar_copilot_logo = 2131427603;
+			
+			// aapt resource value: 0x7f0b0114
+			public const int topBar_keepInTouch_button = 2131427604;
+			
+			// aapt resource value: 0x7f0b0115
+			public const int topBar_progress_bar = 2131427605;
+			
+			// aapt resource value: 0x7f0b0116
+			public const int topBar_topics_button = 2131427606;
+			
+			// aapt resource value: 0x7f0b0117
+			public const int TopBarPhone = 2131427607;
+			
+			// aapt resource value: 0x7f0b0118
+			public const int TopBarTab = 2131427608;
+			
+			// aapt resource value: 0x7f0b0119
+			public const int UDRSettingsImage = 2131427609;
+			
+			// aapt resource value: 0x7f0b011a
+			public const int user_login = 2131427610;
+			
+			// aapt resource value: 0x7f0b011b
+			public const int user_name = 2131427611;
+			
+			// aapt resource value: 0x7f0b011c
+			public const int UserDropDownElementEmail = 2131427612;
+			
+			// aapt resource value: 0x7f0b011d
+			public const int UserDropDownHeader = 2131427613;
+			
+			// aapt resource value: 0x7f0b011e
+			public const int welcome_content = 2131427614;
+			
+			// aapt resource value: 0x7f0b011f
+			public const int welcome_subtitle = 2131427615;
+			
+			// aapt resource value: 0x7f0b0120
+			public const int welcome_text = 2131427616;
+			
 			static Id() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -1694,6 +2056,87 @@ namespace SalesApp.Droid {
 			
 			// aapt resource value: 0x7f03003c
 			public const int zxingscannerfragmentlayout = 2130903100;
+			
+			// aapt resource value: 0x7f03003d
+			public const int account_activity_layout = 2130903101;
+			
+			// aapt resource value: 0x7f03003e
+			public const int account_layout = 2130903102;
+			
+			// aapt resource value: 0x7f03003f
+			public const int circle_toggle_button = 2130903103;
+			
+			// aapt resource value: 0x7f030040
+			public const int CRTypefaceSpinnerLayout = 2130903104;
+			
+			// aapt resource value: 0x7f030041
+			public const int CustomSegment = 2130903105;
+			
+			// aapt resource value: 0x7f030042
+			public const int flyout_layout = 2130903106;
+			
+			// aapt resource value: 0x7f030043
+			public const int FormMultiCheckBox = 2130903107;
+			
+			// aapt resource value: 0x7f030044
+			public const int FormSection = 2130903108;
+			
+			// aapt resource value: 0x7f030045
+			public const int home_activity = 2130903109;
+			
+			// aapt resource value: 0x7f030046
+			public const int LanguageDropDownButtonLayout = 2130903110;
+			
+			// aapt resource value: 0x7f030047
+			public const int LanguageDropDownLayout = 2130903111;
+			
+			// aapt resource value: 0x7f030048
+			public const int LanguageDropDownListView = 2130903112;
+			
+			// aapt resource value: 0x7f030049
+			public const int layout_toolbar_copilot_logo = 2130903113;
+			
+			// aapt resource value: 0x7f03004a
+			public const int leads = 2130903114;
+			
+			// aapt resource value: 0x7f03004b
+			public const int login = 2130903115;
+			
+			// aapt resource value: 0x7f03004c
+			public const int login_screen_view = 2130903116;
+			
+			// aapt resource value: 0x7f03004d
+			public const int MediaThumbCell = 2130903117;
+			
+			// aapt resource value: 0x7f03004e
+			public const int no_file_available_popup_layout = 2130903118;
+			
+			// aapt resource value: 0x7f03004f
+			public const int OrderForm = 2130903119;
+			
+			// aapt resource value: 0x7f030050
+			public const int scan_popup_barcode = 2130903120;
+			
+			// aapt resource value: 0x7f030051
+			public const int SpinnerItem = 2130903121;
+			
+			// aapt resource value: 0x7f030052
+			public const int start_screen_product_view = 2130903122;
+			
+			// aapt resource value: 0x7f030053
+			public const int top_bar_tab_layout = 2130903123;
+			
+			// aapt resource value: 0x7f030054
+			public const int UserDropDownElementHeader = 2130903124;
+			
+			// aapt resource value: 0x7f030055
+			public const int UserDropDownElementLayout = 2130903125;
+			
+			// aapt resource value: 0x7f030056
+			public const int UserDropDownLayout = 2130903126;
+			
+			// aapt resource value: 0x7f030057
+			public const int UserDropDownMainLayout = 2130903127;
 			
 			static Layout() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -2098,6 +2541,78 @@ namespace SalesApp.Droid {
 			// aapt resource value: 0x7f05001d
 			public const int yes = 2131034141;
 			
+			// aapt resource value: 0x7f050083
+			public const int app_error_dialog_try_again = 2131034243;
+			
+			// aapt resource value: 0x7f050084
+			public const int cancel_button_text = 2131034244;
+			
+			// aapt resource value: 0x7f050085
+			public const int dialog_select_image_existing_photo = 2131034245;
+			
+			// aapt resource value: 0x7f050086
+			public const int dialog_select_image_header_text = 2131034246;
+			
+			// aapt resource value: 0x7f050087
+			public const int dialog_select_image_take_photo = 2131034247;
+			
+			// aapt resource value: 0x7f050088
+			public const int employee_add = 2131034248;
+			
+			// aapt resource value: 0x7f050089
+			public const int home_title_back = 2131034249;
+			
+			// aapt resource value: 0x7f05008a
+			public const int home_title_search = 2131034250;
+			
+			// aapt resource value: 0x7f05008b
+			public const int HomeActivity_Categories_Filter_Topbar_Button = 2131034251;
+			
+			// aapt resource value: 0x7f05008c
+			public const int login_activity_error_login_username_discover_already_exists = 2131034252;
+			
+			// aapt resource value: 0x7f05008d
+			public const int login_activity_error_login_username_discover_just = 2131034253;
+			
+			// aapt resource value: 0x7f05008e
+			public const int login_activity_error_login_username_login_attempt = 2131034254;
+			
+			// aapt resource value: 0x7f05008f
+			public const int login_activity_error_login_username_registration = 2131034255;
+			
+			// aapt resource value: 0x7f050090
+			public const int LoginFragmentNewUser = 2131034256;
+			
+			// aapt resource value: 0x7f050091
+			public const int noCameraSupported = 2131034257;
+			
+			// aapt resource value: 0x7f050092
+			public const int progress_loading = 2131034258;
+			
+			// aapt resource value: 0x7f050093
+			public const int save_button_text = 2131034259;
+			
+			// aapt resource value: 0x7f050094
+			public const int select_all = 2131034260;
+			
+			// aapt resource value: 0x7f050095
+			public const int signin_email_password = 2131034261;
+			
+			// aapt resource value: 0x7f050096
+			public const int specifyAnswer = 2131034262;
+			
+			// aapt resource value: 0x7f050097
+			public const int sync_failed_message = 2131034263;
+			
+			// aapt resource value: 0x7f050098
+			public const int sync_failed_title = 2131034264;
+			
+			// aapt resource value: 0x7f050099
+			public const int unselect_all = 2131034265;
+			
+			// aapt resource value: 0x7f05009a
+			public const int updating_media = 2131034266;
+			
 			static String() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -2150,6 +2665,9 @@ namespace SalesApp.Droid {
 			// aapt resource value: 0x7f07000b
 			public const int dialog_theme = 2131165195;
 			
+			// aapt resource value: 0x7f07000e
+			public const int DialogTheme = 2131165198;
+			
 			static Style() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -2161,10 +2679,14 @@ namespace SalesApp.Droid {
 		public class Styleable {
 			
 			public static int[] TypefaceTextView = new int[] {
-					2130771968};
+					2130771968,
+					2130771969};
 			
 			// aapt resource value: 0
 			public const int TypefaceTextView_fontPath = 0;
+			
+			// aapt resource value: 1
+			public const int TypefaceTextView_typeface = 1;
 			
 			static Styleable() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
