@@ -10,7 +10,17 @@ namespace SalesApp
 		/// </summary>
 		public List<T> Children<T>() where T : Thing, new()
 		{
-			return ChildIds(typeof(T).Name).Where(id => Manager.Exists<T>(id)).Select(id => Manager.Get<T>(id)).ToList();
+			return ChildIds(typeof(T).Name).Where(id => Manager.Exists<T>(id)).Select(id => WithVariants(Manager.Get<T>(id))).ToList();
+		}
+
+		/// <summary>
+		/// Fills Variants with the stored things of the same type whose VariantOf names this one.
+		/// </summary>
+		T WithVariants<T>(T thing) where T : Thing, new()
+		{
+			string id = thing.Id;
+			thing.Variants = Manager.GetAll<T>().Where(t => t.VariantOf == id).ToList<Thing>();
+			return thing;
 		}
 
 		/// <summary>
