@@ -72,7 +72,7 @@ namespace BelroNex.Mono.Model
 		{
 			scheduler.ExecuteNonQuery ((connection) => {
 				connection.InsertAll (objects);
-			});
+			}, true);
 		}
 		
 		public int InsertSync (object obj)
@@ -86,7 +86,7 @@ namespace BelroNex.Mono.Model
 		{
 			scheduler.ExecuteNonQuery ((connection) => {	
 				connection.Insert (obj);
-			});
+			}, true);
 		}
 		
 		public int MergeSync (object obj)
@@ -100,7 +100,7 @@ namespace BelroNex.Mono.Model
 		{
 			scheduler.ExecuteNonQuery ((connection) => {	
 				connection.Merge (obj);
-			});
+			}, true);
 		}
 		
 		public int UpdateSync (object obj)
@@ -114,7 +114,7 @@ namespace BelroNex.Mono.Model
 		{
 			scheduler.ExecuteNonQuery ((connection) => {
 				connection.Update (obj);
-			});
+			}, true);
 		}
 
 		public int DeleteSync (object obj)
@@ -128,7 +128,7 @@ namespace BelroNex.Mono.Model
 		{
 			scheduler.ExecuteNonQuery ((connection) => {
 				connection.Delete (obj);
-			});
+			}, true);
 		}
 		
 		/// <summary>

@@ -1,0 +1,75 @@
+using System.Linq;
+using Xunit;
+
+namespace SalesApp.Tests.Core
+{
+	public class StoreTests
+	{
+		static Child Link(string parent, string child, int rank, string childType = "Document")
+		{
+			return new Child { Id = parent + "--" + child, ParentId = parent, ChildId = child, ChildType = childType, Rank = rank };
+		}
+
+		[Fact]
+		public void SyncInsertsMergesAndDeletesWithinScope()
+		{
+			TestHome.Fresh();
+			var userData = CoreSession.LogIn(AppData.CreateNew(), "u1");
+			userData.AddAllSync(new[] { Link("p", "a", 1), Link("p", "b", 2), Link("q", "x", 3) });
+
+			userData.Sync(new[] { Link("p", "a", 5), Link("p", "c", 6) }, c => c.ParentId == "p");
+
+			var rows = userData.GetAll<Child>().ToList().ToDictionary(c => c.Id);
+			Assert.Equal(new[] { "p--a", "p--c", "q--x" }, rows.Keys.OrderBy(k => k));
+			Assert.Equal(5, rows["p--a"].Rank);
+			Assert.Equal(3, rows["q--x"].Rank);
+		}
+
+		[Fact]
+		public void QueryByIndexWalksAcrossPages()
+		{
+			TestHome.Fresh();
+			var userData = CoreSession.LogIn(AppData.CreateNew(), "u1");
+			const int rows = 90;
+			userData.AddAllSync(Enumerable.Range(0, rows).Select(i => Link("p", "c" + i, i)).ToList());
+
+			var query = userData.GetAll<Child>().OrderBy(c => c.Rank);
+			Assert.True(rows > query.PageSize * 3);
+			for (int i = 0; i < rows; i++)
+				Assert.Equal(i, query[i].Rank);
+			Assert.Equal(7, query[7].Rank);
+			Assert.Null(query[rows]);
+		}
+
+		[Fact]
+		public void ChildrenComeInRankOrder()
+		{
+			TestHome.Fresh();
+			var userData = CoreSession.LogIn(AppData.CreateNew(), "u1");
+			userData.AddAllSync(new[] { "d1", "d2", "d3" }.Select(id => new Document { Id = id, Name = id }).ToList());
+			userData.AddSync(new Product { Id = "p", Name = "P" });
+			userData.AddAllSync(new[] {
+				Link("p", "d2", 2), Link("p", "g", 0, "ImageGallery"), Link("p", "d3", 0), Link("other", "d1", 0), Link("p", "d1", 1),
+			});
+
+			var children = userData.Get<Product>("p").Children<Document>();
+			Assert.Equal(new[] { "d3", "d1", "d2" }, children.Select(d => d.Id));
+		}
+
+		[Fact]
+		public void QueuedWritesReadTheObjectAsAdded()
+		{
+			TestHome.Fresh();
+			var userData = CoreSession.LogIn(AppData.CreateNew(), "u1");
+			// as the ActiveTopic setter does: create (queues the insert), then fill Info at once;
+			// the blocking Exists leaves the worker idle, so it runs each insert straight away
+			for (int i = 0; i < 1000 && !userData.Exists<Activity>("idle"); i++)
+			{
+				var activity = userData.ActivityManager.CreateNew("Probe");
+				for (int k = 0; k < 300; k++)
+					activity.AddInfo("k" + k, "v");
+			}
+			Assert.Equal(1000, userData.GetAll<Activity>().Where(a => a.Type == "Probe").Count());
+		}
+	}
+}
