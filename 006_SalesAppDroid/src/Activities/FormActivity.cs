@@ -1,7 +1,6 @@
 using Android.App;
 using Android.OS;
 using Android.Widget;
-using SalesApp.Core.Model;
 
 namespace SalesApp.Droid.Activities
 {

@@ -6,10 +6,7 @@ using Android.Widget;
 using Android.OS;
 using Android.Graphics;
 using SalesApp.Droid.Widgets;
-using SalesApp.Core;
 using System;
-using SalesApp.Core.Feature.Library;
-using SalesApp.Core.Wrapper.Product;
 
 namespace SalesApp.Droid.Activities
 {

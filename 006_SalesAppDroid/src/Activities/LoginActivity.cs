@@ -15,12 +15,14 @@ using System;
 namespace SalesApp.Droid.Activities
 {
     using View = Android.Views.View;
+    [Activity(MainLauncher = true)]
     public class LoginActivity : BaseActivity, View.IOnTouchListener
     {
         private LoginState state;
         private string email;
         private string password;
         private string organization;
+        private string host;
         private ILoginFragment loginFragment;
         private bool downloadFinished = false;
         private AlertDialog loginAlert;
@@ -238,7 +240,7 @@ namespace SalesApp.Droid.Activities
 
             loginFragment.DisableUI();
 
-            string host = appData.UsesFullLogin == true ? string.Format("https://{0}.conversations.sales-host.example", organization) : appData.Backend;
+            host = appData.UsesFullLogin == true ? string.Format("https://{0}.conversations.sales-host.example", organization) : appData.Backend;
 
 
             if (SalesAppApplication.State.Backend != null)
@@ -275,8 +277,6 @@ namespace SalesApp.Droid.Activities
 
 
             loginFragment.DisableUI();
-
-            string host = appData.UsesFullLogin == true ? string.Format("https://{0}.conversations.sales-host.example", organization) : appData.Backend;
 
             if (state == LoginState.Register)
             {
@@ -375,7 +375,7 @@ namespace SalesApp.Droid.Activities
                     else
                     {
                         var user = status.User;
-                        user.Backend = SalesAppApplication.AppData.App.Backend;
+                        user.Backend = host;
                         user.Password = string.Empty;
 
                         SalesAppApplication.AppData.Authentication.Register(user, true);
@@ -397,6 +397,7 @@ namespace SalesApp.Droid.Activities
         {
             RunOnUiThread(delegate
             {
+                if (downloadFinished) return; // updates queued before home was opened find the login screen gone
                 int percentage = System.Convert.ToInt32(progress * 100);
 
                 loginFragment.RefreshProgress(percentage);

@@ -8,8 +8,6 @@ using Android.App;
 using Android.Graphics;
 using Android.Runtime;
 using Android.Graphics.Drawables;
-using SalesApp.Modules.UserManagement;
-using SalesApp.DroidAdapters;
 using SalesApp.Droid;
 using SalesApp.Droid.Widgets;
 

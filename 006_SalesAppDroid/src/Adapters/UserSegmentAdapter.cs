@@ -8,10 +8,7 @@ using Android.App;
 using Android.Graphics;
 using Android.Runtime;
 using Android.Graphics.Drawables;
-using SalesApp.Modules.UserManagement;
-using SalesApp.DroidAdapters;
 using SalesApp.Droid.Widgets;
-using SalesApp.Core.Modules.UserManagement;
 
 namespace SalesApp.Droid.Adapters
 {

@@ -2,13 +2,11 @@ using System;
 using Android.Views;
 using Android.OS;
 using Android.Graphics;
-using DroidCoordinator = SalesApp.Droid.Coordinators.Coordinator;
 using System.Collections.Generic;
 using Android.Content;
 using SalesApp.Droid.Activities;
 using Android.Text;
 using SalesApp.Droid.Widgets;
-using SalesApp.Droid.Helpers;
 using Android.Widget;
 
 namespace SalesApp.Droid.Fragments

@@ -3,12 +3,10 @@ using Android.Views;
 using Android.App;
 using Android.OS;
 using Android.Graphics;
-using DroidCoordinator = SalesApp.Droid.Coordinators.Coordinator;
 using Android.Content;
 using SalesApp.Droid.Activities;
 using SalesApp.Droid.Widgets;
 using Android.Widget;
-using SalesApp.Droid.Helpers;
 
 namespace SalesApp.Droid.Fragments
 {

@@ -14,7 +14,6 @@ using BelroNex.DownloadRepository;
 using SalesApp.Droid.Activities;
 using SalesApp.Droid.Widgets;
 using SalesApp.Droid.Adapters.MediaThumbAdapter;
-using SalesApp.Droid.Helpers;
 
 namespace SalesApp.Droid.Fragments
 {

@@ -1,6 +1,7 @@
 using System;
 using Android.Content;
 using Android.Widget;
+using Android.Views;
 using Android.Util;
 using SalesApp.Droid.Adapters.CategoryAdapter;
 using SalesApp.Droid.Adapters;

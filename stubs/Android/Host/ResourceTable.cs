@@ -70,6 +70,8 @@ namespace Android.Host
                             continue;
                         int id = (int)f.GetValue(null);
                         byId.TryAdd(id, (kind, f.Name));
+                        // Names differing only in case (Title, title) are distinct; the exact name wins.
+                        byName.TryAdd((kind, f.Name), id);
                         byName.TryAdd((kind, f.Name.ToLowerInvariant()), id);
                     }
                 }
@@ -172,7 +174,7 @@ namespace Android.Host
         int EnsureId(string kind, string name)
         {
             var key = (kind, name.ToLowerInvariant());
-            if (byName.TryGetValue(key, out int id))
+            if (byName.TryGetValue((kind, name), out int id) || byName.TryGetValue(key, out id))
                 return id;
             id = nextId++;
             byName[key] = id;
@@ -180,7 +182,7 @@ namespace Android.Host
             return id;
         }
 
-        public int GetId(string kind, string name) => byName.TryGetValue((kind, name.ToLowerInvariant()), out int id) ? id : 0;
+        public int GetId(string kind, string name) => byName.TryGetValue((kind, name), out int id) || byName.TryGetValue((kind, name.ToLowerInvariant()), out id) ? id : 0;
 
         public int IdFor(string kind, string name) => EnsureId(kind, name);
 

@@ -541,7 +541,7 @@ namespace Android.Widget
         public virtual void SetImageBitmap(Bitmap bm) => SetImageDrawable(bm == null ? null : new BitmapDrawable(Context.Resources, bm) { Source = "bitmap " + bm.Width + "x" + bm.Height });
         public virtual void SetImageResource(int resId) => SetImageDrawable(resId == 0 ? null : Drawable.FromResource(resId));
 
-        // file:// and content:// load the file; android.resource://package/id loads the resource; a missing file leaves the view empty, as on a device.
+        // file:// and content:// load the file; a bare path loads the file as Drawable.createFromPath does; android.resource://package/id loads the resource; a missing file leaves the view empty, as on a device.
         public virtual void SetImageURI(Android.Net.Uri uri)
         {
             Drawable d = null;
@@ -554,7 +554,7 @@ namespace Android.Widget
                     if (id != 0)
                         d = Drawable.FromResource(id);
                 }
-                else if (ContentResolver.FilePath(uri) is string path && System.IO.File.Exists(path))
+                else if ((uri.Scheme == null ? uri.ToString() : ContentResolver.FilePath(uri)) is string path && System.IO.File.Exists(path))
                     d = new BitmapDrawable(path) { Source = System.IO.Path.GetFileName(path) };
                 else
                     Android.Util.Log.W("ImageView", "Unable to open content: " + uri);

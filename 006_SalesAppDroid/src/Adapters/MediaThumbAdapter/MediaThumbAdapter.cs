@@ -13,7 +13,6 @@ using Android.Graphics.Drawables;
 using Android.Graphics;
 using SalesApp.Modules.ProductCatalogue;
 using BelroNex.DownloadRepository;
-using SalesApp.Core.Modules.UserManagement;
 using System.Threading.Tasks;
 
 namespace SalesApp.Droid.Adapters.MediaThumbAdapter
