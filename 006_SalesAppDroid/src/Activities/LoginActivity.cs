@@ -375,7 +375,7 @@ namespace SalesApp.Droid.Activities
                     else
                     {
                         var user = status.User;
-                        user.Backend = host;
+                        user.Backend = SalesAppApplication.State.Backend ?? SalesAppApplication.AppData.App.Backend;
                         user.Password = string.Empty;
 
                         SalesAppApplication.AppData.Authentication.Register(user, true);
