@@ -14,14 +14,15 @@ namespace SalesApp.Droid.Widgets
         }
 
         /// <summary>
-        /// The key of the checked language, or null while none is checked.
+        /// The checked language as the user sees it (its display value, which the account screen's
+        /// save matches against the account's languages to find the key), or null while none is checked.
         /// </summary>
         public string CheckedKey
         {
             get
             {
                 var radioButton = FindViewById<RadioButton>(CheckedRadioButtonId);
-                return radioButton == null ? null : radioButton.Tag.ToString();
+                return radioButton == null ? null : radioButton.Text;
             }
         }
     }
