@@ -133,6 +133,7 @@ namespace SalesApp.Droid.Activities {
             base.OnPause ();
 		    CancelButton.Visibility = ViewStates.Invisible;
 		    SaveButton.Visibility = ViewStates.Invisible;
+		    RemoveEvents ();
         }
 
 		private void Initialize ()
@@ -148,8 +149,8 @@ namespace SalesApp.Droid.Activities {
 		}
 
 		/// <summary>
-		/// Each call adds handlers again. RemoveEvents runs only on the cancel path, including
-		/// cancels triggered by save on tablets.
+		/// Each call adds handlers again. RemoveEvents runs on the cancel path, including
+		/// cancels triggered by save on tablets, and in OnPause, which ends the screen's use of the buttons.
 		/// </summary>
 		private void AddEvents ()
 		{
