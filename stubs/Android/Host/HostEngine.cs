@@ -198,7 +198,7 @@ namespace Android.Host
                         var p = rest.Split(' ', 2);
                         OnUi(() =>
                         {
-                            var view = FindVisible(p[0], false);
+                            var view = FindVisible(p[0], true);
                             if (!(view is EditText edit))
                                 throw new CommandException(p[0] + " is a " + view.GetType().Name + ", not an EditText");
                             if (!edit.Enabled)
@@ -274,7 +274,7 @@ namespace Android.Host
             if (byText)
                 foreach (var (_, window, _) in Windows(true))
                     foreach (var v in Shown(window.decor))
-                        if ((v is TextView t && t.Text == key) || v.ContentDescription == key)
+                        if ((v is TextView t && (t.Text == key || t.Text.Length == 0 && t.Hint == key)) || v.ContentDescription == key)
                             return v;
             throw new CommandException("no visible view " + (byText ? "with id or text " : "with id ") + key);
         }
@@ -429,7 +429,7 @@ namespace Android.Host
                     || (t.InputType & InputTypes.MaskVariation) == InputTypes.TextVariationWebPassword || (t.InputType & InputTypes.MaskClass) == InputTypes.ClassNumber && (t.InputType & InputTypes.MaskVariation) == InputTypes.NumberVariationPassword;
                 if (t.Text.Length > 0)
                     sb.Append(' ').Append(Quote(password ? new string('•', t.Text.Length) : t.Text));
-                else if (t is EditText && t.Hint != null)
+                else if (t.Hint != null)
                     sb.Append(" hint=").Append(Quote(t.Hint));
             }
             if (v is ImageView iv && iv.Drawable?.Source != null)
