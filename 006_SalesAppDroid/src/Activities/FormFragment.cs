@@ -414,6 +414,7 @@ namespace SalesApp.Droid.Activities {
 			switch (infoViewConfig.SideModule) {
 			case "pdf417":
 				infoModule = InfoModule.Create ("pdf417", Activity, infoViewConfig);
+				QrEntryInfoModule ();
 				break;
 			case "badgeEntry":
 				infoModule = InfoModule.Create ("badgeEntry", Activity, infoViewConfig);
