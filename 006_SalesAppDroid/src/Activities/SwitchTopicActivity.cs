@@ -19,5 +19,17 @@ namespace SalesApp.Droid.Activities
 				FindViewById<ImageView>(Resource.Id.SwitchTopicCopilotLogo).SetImageURI(Android.Net.Uri.Parse(SalesAppApplication.State.ProductCatalogueHeaderLogo.Path));
 			}
 		}
+
+		/// <summary>
+		/// Without an active topic home has nothing to show and its menus are not wired, so back
+		/// stays here until a topic is chosen.
+		/// </summary>
+		public override void OnBackPressed()
+		{
+			if (SalesAppApplication.UserData.ActiveTopic != null)
+			{
+				base.OnBackPressed();
+			}
+		}
 	}
 }
