@@ -8,13 +8,10 @@ namespace SalesApp.Droid.Widgets
     /// Sync progress over the tablet login screen, 0 to 100, with the same caption as the phone
     /// screen: "Updating media (42)".
     /// </summary>
-    public class LoadingPopup : Dialog
+    public class LoadingPopup : LoginScreenPopup
     {
-        public LoadingPopup(Android.App.Activity context) : base(context, Resource.Style.DialogTheme)
+        public LoadingPopup(Android.App.Activity context) : base(context, Resource.Layout.view_loading_popup)
         {
-            Window.RequestFeature(WindowFeatures.NoTitle);
-            SetCancelable(false);
-            SetContentView(Resource.Layout.view_loading_popup);
             var state = ((SalesAppApplication)context.ApplicationContext).State;
             LoadingBar.SetBackgroundColor(Color.ParseColor(state.ProductCatalogueCategoryTableSelectionFontColor));
             LoadingBar.Max = 100;
@@ -30,14 +27,6 @@ namespace SalesApp.Droid.Widgets
             {
                 LoadingBar.Progress = value;
                 LoadingText.Text = string.Format("{0} ({1})", Context.Resources.GetString(Resource.String.updating_media), value);
-            }
-        }
-
-        public void Dismiss(bool dismissDefinitely)
-        {
-            if (dismissDefinitely)
-            {
-                Dismiss();
             }
         }
     }

@@ -13,24 +13,19 @@ namespace SalesApp.Droid.Widgets
     /// field for the e-mail or the password, and the sign-in button. It stays open until the login
     /// screen dismisses it.
     /// </summary>
-    public class LogInPopup : Dialog
+    public class LogInPopup : LoginScreenPopup
     {
         private bool inputPassword;
 
         public event EventHandler<LoginArgs> LoginClick = delegate { };
 
-        public LogInPopup(Android.App.Activity context, Color backgroundColor, Color fontColor) : base(context, Resource.Style.DialogTheme)
+        public LogInPopup(Android.App.Activity context, Color backgroundColor, Color fontColor) : base(context, Resource.Layout.view_login_popup)
         {
-            // Must precede SetContentView.
-            Window.RequestFeature(WindowFeatures.NoTitle);
-            SetCancelable(false);
-            SetContentView(Resource.Layout.view_login_popup);
             LoginButton.SetBackgroundColor(backgroundColor);
             LoginButton.SetFontColor(fontColor);
             LoginButton.Click += OnLoginButtonClick;
         }
 
-        protected ImageView Logo { get { return FindViewById<ImageView>(Resource.Id.logo); } }
         protected TypefaceTextView Label { get { return FindViewById<TypefaceTextView>(Resource.Id.Label); } }
         protected TypefaceEditText Organization { get { return FindViewById<TypefaceEditText>(Resource.Id.Organization); } }
         protected TypefaceEditText Login { get { return FindViewById<TypefaceEditText>(Resource.Id.Login); } }
@@ -60,16 +55,6 @@ namespace SalesApp.Droid.Widgets
             Organization.Visibility = ViewStates.Visible;
         }
 
-        /// <summary>
-        /// The logo takes at most 1/heightFraction of the screen height.
-        /// </summary>
-        public void SetLogo(Android.Net.Uri uri, int heightFraction)
-        {
-            Logo.SetAdjustViewBounds(true);
-            Logo.SetMaxHeight(Context.Resources.DisplayMetrics.HeightPixels / heightFraction);
-            Logo.SetImageURI(uri);
-        }
-
         public void EnabledUI()
         {
             SetEnabled(true);
@@ -78,17 +63,6 @@ namespace SalesApp.Droid.Widgets
         public void DisableUI()
         {
             SetEnabled(false);
-        }
-
-        /// <summary>
-        /// False is a no-op, as with the other popups.
-        /// </summary>
-        public void Dismiss(bool dismissDefinitely)
-        {
-            if (dismissDefinitely)
-            {
-                Dismiss();
-            }
         }
 
         private void SetEnabled(bool enabled)

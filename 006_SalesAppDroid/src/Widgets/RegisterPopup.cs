@@ -12,19 +12,16 @@ namespace SalesApp.Droid.Widgets
     /// Tablet registration form: name, e-mail, Quatenex ID, password and the default language
     /// chosen among the account's languages. Register raises RegisterClick with the new user.
     /// </summary>
-    public class RegisterPopup : Dialog
+    public class RegisterPopup : LoginScreenPopup
     {
         private readonly Dictionary<string, string> languages;
         private string selectedLanguage;
 
         public event EventHandler<User> RegisterClick = delegate { };
 
-        public RegisterPopup(Android.App.Activity context, Dictionary<string, string> languages, Color backgroundColor, Color fontColor) : base(context, Resource.Style.DialogTheme)
+        public RegisterPopup(Android.App.Activity context, Dictionary<string, string> languages, Color backgroundColor, Color fontColor) : base(context, Resource.Layout.view_register_popup)
         {
             this.languages = languages;
-            Window.RequestFeature(WindowFeatures.NoTitle);
-            SetCancelable(false);
-            SetContentView(Resource.Layout.view_register_popup);
             LanguageSpinner.SetAdapter(languages);
             LanguageSpinner.SelectedItem += OnLanguageSelected;
             RegisterButton.SetBackgroundColor(backgroundColor);
@@ -32,7 +29,6 @@ namespace SalesApp.Droid.Widgets
             RegisterButton.Click += OnRegisterButtonClick;
         }
 
-        protected ImageView Logo { get { return FindViewById<ImageView>(Resource.Id.logo); } }
         protected TypefaceEditText FirstName { get { return FindViewById<TypefaceEditText>(Resource.Id.FirstName); } }
         protected TypefaceEditText LastName { get { return FindViewById<TypefaceEditText>(Resource.Id.LastName); } }
         protected TypefaceEditText Email { get { return FindViewById<TypefaceEditText>(Resource.Id.Email); } }
@@ -51,16 +47,6 @@ namespace SalesApp.Droid.Widgets
             QuatenexId.Visibility = ViewStates.Visible;
         }
 
-        /// <summary>
-        /// The logo takes at most 1/heightFraction of the screen height.
-        /// </summary>
-        public void SetLogo(Android.Net.Uri uri, int heightFraction)
-        {
-            Logo.SetAdjustViewBounds(true);
-            Logo.SetMaxHeight(Context.Resources.DisplayMetrics.HeightPixels / heightFraction);
-            Logo.SetImageURI(uri);
-        }
-
         public void EnableUI()
         {
             SetEnabled(true);
@@ -69,14 +55,6 @@ namespace SalesApp.Droid.Widgets
         public void DisableUI()
         {
             SetEnabled(false);
-        }
-
-        public void Dismiss(bool dismissDefinitely)
-        {
-            if (dismissDefinitely)
-            {
-                Dismiss();
-            }
         }
 
         private void SetEnabled(bool enabled)
