@@ -189,8 +189,8 @@ namespace Android.Graphics.Drawables
         readonly string path;
 
         public BitmapDrawable() { }
-        public BitmapDrawable(Bitmap bitmap) { this.bitmap = bitmap; }
-        public BitmapDrawable(Android.Content.Res.Resources res, Bitmap bitmap) { this.bitmap = bitmap; }
+        public BitmapDrawable(Bitmap bitmap) { this.bitmap = bitmap; Source = bitmap == null ? null : "bitmap " + bitmap.Width + "x" + bitmap.Height; }
+        public BitmapDrawable(Android.Content.Res.Resources res, Bitmap bitmap) : this(bitmap) { }
         public BitmapDrawable(string filepath) { path = filepath; }
         public BitmapDrawable(Android.Content.Res.Resources res, string filepath) { path = filepath; }
 
