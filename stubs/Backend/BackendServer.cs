@@ -30,6 +30,11 @@ namespace SalesApp.Stubs.Backend
 
         public string DataFolder { get; private set; }
 
+        /// <summary>How long each file takes to arrive, one file at a time, as over a slow connection (none by default).</summary>
+        public TimeSpan FileDelay { get; set; }
+
+        readonly object fileGate = new object();
+
         /// <summary>Optional request log (one line per request).</summary>
         public TextWriter Log { get; set; }
 
@@ -437,6 +442,13 @@ namespace SalesApp.Stubs.Backend
             if (!File.Exists(file))
             {
                 return Reply(context, 404, new JObject { ["error"] = "no such file" });
+            }
+            if (FileDelay > TimeSpan.Zero)
+            {
+                lock (fileGate)
+                {
+                    System.Threading.Thread.Sleep(FileDelay);
+                }
             }
             return Reply(context, 200, File.ReadAllBytes(file), MimeFor(name));
         }
