@@ -30,10 +30,17 @@ namespace SalesApp.Stubs.Backend
 
         public string DataFolder { get; private set; }
 
-        /// <summary>How long each file takes to arrive, one file at a time, as over a slow connection (none by default).</summary>
-        public TimeSpan FileDelay { get; set; }
+        /// <summary>Files whose requests wait until they are released, as over a slow connection (none by default).</summary>
+        public HashSet<string> HeldFiles { get; } = new HashSet<string>();
 
-        readonly object fileGate = new object();
+        public void Release(string name)
+        {
+            lock (HeldFiles)
+            {
+                HeldFiles.Remove(name);
+                System.Threading.Monitor.PulseAll(HeldFiles);
+            }
+        }
 
         /// <summary>Optional request log (one line per request).</summary>
         public TextWriter Log { get; set; }
@@ -443,12 +450,10 @@ namespace SalesApp.Stubs.Backend
             {
                 return Reply(context, 404, new JObject { ["error"] = "no such file" });
             }
-            if (FileDelay > TimeSpan.Zero)
+            lock (HeldFiles)
             {
-                lock (fileGate)
-                {
-                    System.Threading.Thread.Sleep(FileDelay);
-                }
+                while (HeldFiles.Contains(name))
+                    System.Threading.Monitor.Wait(HeldFiles);
             }
             return Reply(context, 200, File.ReadAllBytes(file), MimeFor(name));
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -126,31 +125,36 @@ namespace SalesApp.Tests.Home
             }
         }
 
+        /// <summary>The screen once it satisfies the condition, polled for at most ten seconds.</summary>
+        static string Until(AppSession s, Func<string, bool> condition)
+        {
+            var screen = s.Engine.Screen();
+            for (int i = 0; i < 200 && !condition(screen); i++)
+            {
+                Thread.Sleep(50);
+                screen = s.Engine.Screen();
+            }
+            return screen;
+        }
+
         [Fact]
-        public async Task BackgroundDownloadsShowTheirProgressInTheTopBarUntilDone()
+        public void BackgroundDownloadsShowTheirProgressInTheTopBarUntilDone()
         {
             using (var s = new AppSession())
             {
-                s.Server.FileDelay = TimeSpan.FromMilliseconds(400);
+                // Two files of the background pass (priority 0) arrive only when released.
+                s.Server.HeldFiles.UnionWith(new[] { "brochure.pdf", "gallery1.png" });
+                s.Engine.WaitLimit = TimeSpan.FromSeconds(5);
                 s.Discover("anna@example.com");
-                var screens = new ConcurrentQueue<string>();
-                int done = 0;
-                var watcher = Task.Run(() =>
-                {
-                    while (Volatile.Read(ref done) == 0)
-                    {
-                        screens.Enqueue(s.Engine.Screen());
-                        Thread.Sleep(10);
-                    }
-                });
-                var screen = s.Password("secret");
-                Volatile.Write(ref done, 1);
-                await watcher;
-                var shown = screens.Where(x => x.StartsWith("Activity HomeActivity") && x.Contains("Popup PopupWindow")).ToList();
-                Assert.NotEmpty(shown);
-                Assert.Contains(shown, x => x.Contains("TypefaceTextView \"Updating media\"") && x.Contains("#ProgressValueTextView \"")
-                    && !x.Contains("progress=0/100"));
+                s.Password("secret");
+                s.Server.Release("gallery1.png");
+                var screen = Until(s, x => x.Contains("Popup PopupWindow"));
                 AppSession.AssertHome(screen);
+                Assert.Contains("TypefaceTextView \"Updating media\"", screen);
+                Assert.Contains("#ProgressValueTextView \"", screen);
+                Assert.DoesNotContain("progress=0/100", screen);
+                s.Server.Release("brochure.pdf");
+                screen = s.Run("wait");
                 Assert.DoesNotContain("Popup PopupWindow", screen);
                 Assert.Contains("ProgressBarWithPopup #topBar_progress_bar progress=0/100", screen);
             }
