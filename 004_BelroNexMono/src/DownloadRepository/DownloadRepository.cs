@@ -43,8 +43,9 @@ namespace BelroNex.DownloadRepository
 		public FileManager FileManager { get; private set; }
 
 		/// <summary>
-		/// Records that group wants url at this priority. Registering again updates the priority;
-		/// with redownloadWhenModified a changed modified stamp marks the file for a new download.
+		/// Records that group wants url at this priority. Several things may want one url, so it keeps
+		/// the highest priority asked for; with redownloadWhenModified a changed modified stamp marks
+		/// the file for a new download.
 		/// </summary>
 		public void Register (string url, int priority, string group, string modified, bool redownloadWhenModified)
 		{
@@ -52,7 +53,7 @@ namespace BelroNex.DownloadRepository
 			string id = string.Format ("{0}--{1}", group, UrlUtils.HashForUrl (url));
 			var existing = Exists<Registration> (id) ? Get<Registration> (id) : null;
 			var registration = new Registration {
-				Id = id, Url = url, Group = group, Priority = priority, Modified = modified,
+				Id = id, Url = url, Group = group, Priority = existing == null ? priority : Math.Max (existing.Priority, priority), Modified = modified,
 				Stale = existing != null && (existing.Stale || (redownloadWhenModified && existing.Modified != modified)),
 			};
 			if (existing == null)

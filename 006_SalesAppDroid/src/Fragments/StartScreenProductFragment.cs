@@ -305,7 +305,7 @@ namespace SalesApp.Droid.Fragments
 			bool downloaded = false;
 			if (thing is Document) {
 				Document doc = (Document)thing;
-				doc.LanguageVariant (SalesApp.Droid.SalesAppApplication.UserData.CurrentLanguage);
+				doc = doc.LanguageVariant (SalesApp.Droid.SalesAppApplication.UserData.CurrentLanguage);
 				downloaded = doc.Downloaded;
 			} else if (thing is ImageGallery) {
 				

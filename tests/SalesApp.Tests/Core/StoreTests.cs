@@ -71,5 +71,17 @@ namespace SalesApp.Tests.Core
 			}
 			Assert.Equal(1000, userData.GetAll<Activity>().Where(a => a.Type == "Probe").Count());
 		}
+
+		[Fact]
+		public void AUrlWantedByTwoThingsKeepsTheHigherPriority()
+		{
+			TestHome.Fresh();
+			var downloads = new BelroNex.DownloadRepository.DownloadRepository("downloads");
+			downloads.Register("http://127.0.0.1:1/thumb.png", 75, "u1", "1", true);
+			downloads.Register("http://127.0.0.1:1/thumb.png", 25, "u1", "1", true);
+			downloads.Register("http://127.0.0.1:1/brochure.pdf", 0, "u1", "1", true);
+			Assert.Single(downloads.DownloadAll(50, null, null));
+			Assert.Equal(2, downloads.DownloadAll((string)null).Length);
+		}
 	}
 }
