@@ -142,12 +142,15 @@ namespace SalesApp.Tests.Home
         {
             using (var s = new AppSession())
             {
-                // Two files of the background pass (priority 0) arrive only when released.
-                s.Server.HeldFiles.UnionWith(new[] { "brochure.pdf", "gallery1.png" });
+                // The two files of anna's background pass (priority 0) arrive only when released.
+                s.Server.HeldFiles.UnionWith(new[] { "brochure.pdf", "gallery2.png" });
                 s.Engine.WaitLimit = TimeSpan.FromSeconds(5);
                 s.Discover("anna@example.com");
                 s.Password("secret");
-                s.Server.Release("gallery1.png");
+                // Home may recreate itself for the topic's colours: let it, while the held files keep the host busy.
+                Until(s, x => x.StartsWith("Activity HomeActivity"));
+                s.Engine.Settle(s.Engine.WaitLimit);
+                s.Server.Release("gallery2.png");
                 var screen = Until(s, x => x.Contains("Popup PopupWindow"));
                 AppSession.AssertHome(screen);
                 Assert.Contains("TypefaceTextView \"Updating media\"", screen);
