@@ -60,6 +60,7 @@ namespace SalesApp.Droid.Activities
 
             this.SetContentView(Resource.Layout.leads);
             LeadsContent.SetOnTouchListener(this);
+            Fragments.LeadsFragment.ShowLeads(this, LeadsContent);
             Initialize();
             Colorize();
 

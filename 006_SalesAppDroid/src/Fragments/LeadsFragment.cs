@@ -21,15 +21,20 @@ namespace SalesApp.Droid.Fragments
 		public override void OnActivityCreated(Bundle savedInstanceState)
 		{
 			base.OnActivityCreated(savedInstanceState);
-			var content = View.FindViewById<LinearLayout>(Resource.Id.LeadsContent);
-			var inflater = LayoutInflater.From(Activity);
+			ShowLeads(Activity, View.FindViewById<LinearLayout>(Resource.Id.LeadsContent));
+		}
+
+		/// <summary>Adds a row for each sent lead to the content; the tablet's LeadsActivity shares it.</summary>
+		public static void ShowLeads(Android.Content.Context context, LinearLayout content)
+		{
+			var inflater = LayoutInflater.From(context);
 			// A lead is a document request that was closed by sending it.
 			foreach (var lead in SalesAppApplication.UserData.GetAll<DocumentRequest>().Where(r => r.Closed).OrderByDescending(r => r.Date))
 			{
 				var row = inflater.Inflate(Resource.Layout.view_leads_list_item, content, false);
 				row.FindViewById<TextView>(Resource.Id.LeadsName).Text = lead.GetString("name") ?? lead.GetString("email");
 				row.FindViewById<TextView>(Resource.Id.Date).Text = DateUtils.Parse(lead.Date).ToString("g");
-				row.FindViewById<TextView>(Resource.Id.RequestedDocuments).Text = string.Format("{0}: {1}", Resources.GetString(Resource.String.RequestedDocuments), lead.SelectedDocuments.Count());
+				row.FindViewById<TextView>(Resource.Id.RequestedDocuments).Text = string.Format("{0}: {1}", context.Resources.GetString(Resource.String.RequestedDocuments), lead.SelectedDocuments.Count());
 				content.AddView(row);
 			}
 		}

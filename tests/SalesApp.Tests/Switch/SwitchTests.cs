@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using SalesApp.Droid;
@@ -168,9 +169,18 @@ namespace SalesApp.Tests.Switch
 		{
 			using (var s = SignedIn("bob@example.com", true))
 			{
+				// A lead sent from keep in touch, with a product's documents, is listed.
+				s.Run("child categoryListView 0 0", "wait", "tap select_all_button", "wait");
+				var documents = SalesAppApplication.UserData.DocumentRequest.SelectedDocuments.Count();
+				Assert.NotEqual(0, documents);
+				s.Run("tap topBar_keepInTouch_button", "wait", "type Name Jan Peters", "tap closeSessionButton", "wait");
 				var screen = s.Run("tap UDRSettingsImage", "tap Manage leads", "wait");
 				Assert.StartsWith("Activity LeadsActivity", screen);
 				Assert.Contains("#leads_content", screen);
+				Assert.Single(screen.Split("#LeadsName").Skip(1));
+				Assert.Contains("#LeadsName \"Jan Peters\"", screen);
+				Assert.Contains("#Date \"" + DateTime.Now.ToString("d"), screen);
+				Assert.Contains("#RequestedDocuments \"Requested documents: " + documents + "\"", screen);
 				AppSession.AssertHome(s.Run("tap btnCancel", "wait"));
 			}
 			using (var s = SignedIn("bob@example.com", false))
