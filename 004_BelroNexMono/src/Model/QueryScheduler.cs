@@ -140,9 +140,9 @@ namespace BelroNex.Mono.Model
 					action.Invoke ();
 				} else {
 					try {					
-						// Begin is not awaited. FIFO order puts the action's queued work after it,
-						// and the blocking Commit waits for all of it.
-						ExecuteNonQuery ((c) => { c.BeginTransaction (); });
+						// Begin is awaited, so a nested call sees the open transaction and joins it.
+						// The blocking Commit waits for the action's queued work.
+						ExecuteNonQuery ((c) => { c.BeginTransaction (); }, true);
 						action.Invoke ();
 						ExecuteNonQuery ((c) => { c.Commit (); }, true);
 					} catch (Exception) {
@@ -162,7 +162,8 @@ namespace BelroNex.Mono.Model
 		{
 			QueryMethod action;
 			public object Result { get; private set; }
-			ManualResetEvent readyEvent = new ManualResetEvent (false);
+			Exception error;
+			ManualResetEventSlim readyEvent = new ManualResetEventSlim (false);
 		
 			public Query (QueryMethod action)
 			{
@@ -171,20 +172,27 @@ namespace BelroNex.Mono.Model
 			
 			public void Run (ManagedSqliteConnection connection)
 			{
-				// Result is assigned before the event is set, so Wait sees it.
-				Result = action.Invoke(connection);
-				readyEvent.Set ();
+				// Result or error is assigned before the event is set, so Wait sees it.
+				try {
+					Result = action.Invoke(connection);
+				} catch (Exception e) {
+					error = e;
+				} finally {
+					readyEvent.Set ();
+				}
 			}
 			
 			public void Wait ()
 			{
-				readyEvent.WaitOne ();
+				readyEvent.Wait ();
+				if (error != null)
+					System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture (error).Throw ();
 			}
 		}
 		 
 		void ProcessQueue ()
 		{
-			while (!dispose_requested) {
+			while (!dispose_requested || queries.Count > 0) {
 				while (queries.Count > 0)
 				{
 					Query query;
@@ -196,8 +204,9 @@ namespace BelroNex.Mono.Model
 				}
 				
 				// A Set that happens during the drain stays pending, so the loop checks again
-				// instead of sleeping.
-				queue_signal.WaitOne ();
+				// instead of sleeping. Once disposing, the loop drains what is left and exits.
+				if (!dispose_requested)
+					queue_signal.WaitOne ();
 			}
 			
 			connection.Dispose ();
@@ -208,8 +217,8 @@ namespace BelroNex.Mono.Model
 		#region IDisposable implementation
 		public void Dispose ()
 		{
-			// The flag is set before the signal so the woken worker exits. Join then waits for the
-			// connection to be disposed.
+			// The flag is set before the signal so the woken worker runs what is queued and exits.
+			// Join then waits for the connection to be disposed.
 			dispose_requested = true;
 			queue_signal.Set ();
 			queue_thread.Join ();
