@@ -169,7 +169,7 @@ namespace BelroNex.Mono.Model
 			// Extend cache if page is continuous
 			if (page == cacheStart - 1) {
 				// Stepping back one page prepends it. At most three pages stay, so the last one is
-				// dropped.
+				// dropped; it may be the partial last page, so all past the three full pages go.
 				cacheStart--;
 				cacheSize++;
 
@@ -177,7 +177,7 @@ namespace BelroNex.Mono.Model
 
 				if (cacheSize > 3) {
 					cacheSize--;
-					cache.RemoveRange (cache.Count - PageSize, PageSize);
+					cache.RemoveRange (cacheSize * PageSize, cache.Count - cacheSize * PageSize);
 				}
 			} else if (page == cacheEnd) {
 				// Stepping forward one page appends it. Past three pages, the first one is
