@@ -40,8 +40,12 @@ namespace BelroNex.Mono
 
 		public void SetValue (string key, string val)
 		{
-			values [key] = val;
-			StoreValues ();
+			// The same lock as StoreValues, so no set changes the dictionary while it is written.
+			lock (this)
+			{
+				values [key] = val;
+				StoreValues ();
+			}
 		}
 
 		public string GetValue (string key)
