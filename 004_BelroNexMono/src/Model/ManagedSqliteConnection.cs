@@ -60,6 +60,10 @@ namespace BelroNex.Mono.Model
 				}
 			}
 
+			// With every non-key column null there is nothing to set.
+			if (vals.Count == 0)
+				return 0;
+
 			var updatedPs = new List<object>(ps);
 			// The key goes last to bind the where clause's final placeholder.
 			updatedPs.Add(pk.GetValue(obj));
