@@ -532,12 +532,15 @@ namespace Com.Google.Android.Apps.Analytics {
             IntPtr native_p1 = JNIEnv.NewString(p1);
             IntPtr native_p2 = JNIEnv.NewString(p2);
             // Arguments must follow the signature order: int, String, String.
-            bool result = CallBoolean(methodId, new JValue(p0), new JValue(native_p1), new JValue(native_p2));
-            // The references are deleted only after the call returns, since Java reads the strings
-            // during the call.
-            JNIEnv.DeleteLocalRef(native_p1);
-            JNIEnv.DeleteLocalRef(native_p2);
-            return result;
+            try {
+                bool result = CallBoolean(methodId, new JValue(p0), new JValue(native_p1), new JValue(native_p2));
+                return result;
+            } finally {
+                // The references are deleted only after the call returns or throws, since Java
+                // reads the strings during the call.
+                JNIEnv.DeleteLocalRef(native_p1);
+                JNIEnv.DeleteLocalRef(native_p2);
+            }
         }
 
         static Delegate GetSetCustomVar_ILjava_lang_String_Ljava_lang_String_IHandler()
@@ -564,11 +567,14 @@ namespace Com.Google.Android.Apps.Analytics {
             IntPtr native_p1 = JNIEnv.NewString(p1);
             IntPtr native_p2 = JNIEnv.NewString(p2);
             // Same order as the shorter overload, with the extra int last to match "…I)Z".
-            bool result = CallBoolean(methodId, new JValue(p0), new JValue(native_p1), new JValue(native_p2), new JValue(p3));
-            // Deleted after the call, for the same reason as in the three-argument overload.
-            JNIEnv.DeleteLocalRef(native_p1);
-            JNIEnv.DeleteLocalRef(native_p2);
-            return result;
+            try {
+                bool result = CallBoolean(methodId, new JValue(p0), new JValue(native_p1), new JValue(native_p2), new JValue(p3));
+                return result;
+            } finally {
+                // Deleted after the call, for the same reason as in the three-argument overload.
+                JNIEnv.DeleteLocalRef(native_p1);
+                JNIEnv.DeleteLocalRef(native_p2);
+            }
         }
 
         // SetDispatchPeriod
@@ -617,9 +623,12 @@ namespace Com.Google.Android.Apps.Analytics {
             IntPtr native_p0 = JNIEnv.NewString(p0);
             IntPtr native_p1 = JNIEnv.NewString(p1);
             // Arguments follow "(Ljava/lang/String;Ljava/lang/String;)V" in order.
-            CallVoid(methodId, new JValue(native_p0), new JValue(native_p1));
-            JNIEnv.DeleteLocalRef(native_p0);
-            JNIEnv.DeleteLocalRef(native_p1);
+            try {
+                CallVoid(methodId, new JValue(native_p0), new JValue(native_p1));
+            } finally {
+                JNIEnv.DeleteLocalRef(native_p0);
+                JNIEnv.DeleteLocalRef(native_p1);
+            }
         }
 
         // SetReferrer
@@ -645,9 +654,12 @@ namespace Com.Google.Android.Apps.Analytics {
             // One local reference for the single string argument, deleted once the call has
             // returned.
             IntPtr native_p0 = JNIEnv.NewString(p0);
-            bool result = CallBoolean(methodId, new JValue(native_p0));
-            JNIEnv.DeleteLocalRef(native_p0);
-            return result;
+            try {
+                bool result = CallBoolean(methodId, new JValue(native_p0));
+                return result;
+            } finally {
+                JNIEnv.DeleteLocalRef(native_p0);
+            }
         }
 
         // SetUseServerTime
@@ -696,8 +708,11 @@ namespace Com.Google.Android.Apps.Analytics {
             IntPtr native_p0 = JNIEnv.NewString(p0);
             // The Context is passed through its wrapper's handle, which that wrapper keeps owning.
             // Only the string reference made here is deleted afterwards.
-            CallVoid(methodId, new JValue(native_p0), new JValue(p1));
-            JNIEnv.DeleteLocalRef(native_p0);
+            try {
+                CallVoid(methodId, new JValue(native_p0), new JValue(p1));
+            } finally {
+                JNIEnv.DeleteLocalRef(native_p0);
+            }
         }
 
         static Delegate GetStart_Ljava_lang_String_ILandroid_content_Context_Handler()
@@ -724,8 +739,11 @@ namespace Com.Google.Android.Apps.Analytics {
             IntPtr native_p0 = JNIEnv.NewString(p0);
             // Arguments follow "(Ljava/lang/String;ILandroid/content/Context;)V": string, then
             // int, then Context.
-            CallVoid(methodId, new JValue(native_p0), new JValue(p1), new JValue(p2));
-            JNIEnv.DeleteLocalRef(native_p0);
+            try {
+                CallVoid(methodId, new JValue(native_p0), new JValue(p1), new JValue(p2));
+            } finally {
+                JNIEnv.DeleteLocalRef(native_p0);
+            }
         }
 
         // StartNewSession
@@ -752,8 +770,11 @@ namespace Com.Google.Android.Apps.Analytics {
             IntPtr native_p0 = JNIEnv.NewString(p0);
             // Same ownership split as Start: the Context handle stays with its wrapper, and only
             // the new string reference is released.
-            CallVoid(methodId, new JValue(native_p0), new JValue(p1));
-            JNIEnv.DeleteLocalRef(native_p0);
+            try {
+                CallVoid(methodId, new JValue(native_p0), new JValue(p1));
+            } finally {
+                JNIEnv.DeleteLocalRef(native_p0);
+            }
         }
 
         static Delegate GetStartNewSession_Ljava_lang_String_ILandroid_content_Context_Handler()
@@ -777,8 +798,11 @@ namespace Com.Google.Android.Apps.Analytics {
             IntPtr methodId = MethodId(ref id_startNewSession_Ljava_lang_String_ILandroid_content_Context_, "startNewSession", "(Ljava/lang/String;ILandroid/content/Context;)V");
             IntPtr native_p0 = JNIEnv.NewString(p0);
             // Same ordering as the three-argument Start: string, int, Context.
-            CallVoid(methodId, new JValue(native_p0), new JValue(p1), new JValue(p2));
-            JNIEnv.DeleteLocalRef(native_p0);
+            try {
+                CallVoid(methodId, new JValue(native_p0), new JValue(p1), new JValue(p2));
+            } finally {
+                JNIEnv.DeleteLocalRef(native_p0);
+            }
         }
 
         // Stop
@@ -850,10 +874,13 @@ namespace Com.Google.Android.Apps.Analytics {
             IntPtr native_p2 = JNIEnv.NewString(p2);
             // Three string references and the int go in signature order. All three references are
             // deleted only after the call has returned.
-            CallVoid(methodId, new JValue(native_p0), new JValue(native_p1), new JValue(native_p2), new JValue(p3));
-            JNIEnv.DeleteLocalRef(native_p0);
-            JNIEnv.DeleteLocalRef(native_p1);
-            JNIEnv.DeleteLocalRef(native_p2);
+            try {
+                CallVoid(methodId, new JValue(native_p0), new JValue(native_p1), new JValue(native_p2), new JValue(p3));
+            } finally {
+                JNIEnv.DeleteLocalRef(native_p0);
+                JNIEnv.DeleteLocalRef(native_p1);
+                JNIEnv.DeleteLocalRef(native_p2);
+            }
         }
 
         // TrackPageView
@@ -879,8 +906,11 @@ namespace Com.Google.Android.Apps.Analytics {
             // The page string becomes a local reference for the duration of the call and is
             // deleted once it returns.
             IntPtr native_p0 = JNIEnv.NewString(p0);
-            CallVoid(methodId, new JValue(native_p0));
-            JNIEnv.DeleteLocalRef(native_p0);
+            try {
+                CallVoid(methodId, new JValue(native_p0));
+            } finally {
+                JNIEnv.DeleteLocalRef(native_p0);
+            }
         }
 
         // TrackTransactions
