@@ -201,5 +201,85 @@ namespace SalesApp.Tests.Home
                 Assert.Contains("#welcome_text \"CP-10\"", screen);
             }
         }
+
+        [Fact]
+        public void ALargeThumbnailIsDecodedAtAFractionOfItsSize()
+        {
+            using (var s = new AppSession(tablet: true))
+            {
+                using (var large = new SkiaSharp.SKBitmap(2500, 2500))
+                using (var png = large.Encode(SkiaSharp.SKEncodedImageFormat.Png, 100))
+                    File.WriteAllBytes(System.IO.Path.Combine(s.Server.DataFolder, "files", "large.png"), png.ToArray());
+                Catalogue(s, seed => Thing(seed, "d-cp10")["attachments"]["thumbnail"] = "large.png");
+                SignIn(s);
+                // The tablet asks for 1200 by 1080 pixels at most, so every other pixel of each side is enough.
+                var screen = s.Run("wait", "child categoryListView 0 0", "wait");
+                Assert.Contains("#MediaThumbContent src=bitmap 1250x1250\n" + new string(' ', 16) + "TypefaceTextView #MediaThumbTitle \"CP brochure\"", screen);
+            }
+        }
+
+        [Fact]
+        public void AGalleryWhoseFirstImageCannotBeDownloadedShowsWithoutAThumbnail()
+        {
+            using (var s = new AppSession())
+            {
+                Catalogue(s, seed => Thing(seed, "i-1")["attachments"]["file"] = "lost.png");
+                SignIn(s);
+                var screen = s.Run("wait", "child categoryListView 0 0", "wait");
+                Assert.Contains("ImageView #MediaThumbContent (invisible)\n" + new string(' ', 16) + "TypefaceTextView #MediaThumbTitle \"Photos\"", screen);
+            }
+        }
+
+        [Fact]
+        public async Task ThumbsTheGridRecyclesShowOnlyTheirNewItem()
+        {
+            using (var s = new AppSession())
+            {
+                // CP-10's media: the brochure (its own thumbnail), the BV data sheet (not shareable), the photos, the website.
+                var files = System.IO.Path.Combine(s.Server.DataFolder, "files");
+                File.Copy(System.IO.Path.Combine(files, "product.png"), System.IO.Path.Combine(files, "late.png"));
+                Catalogue(s, seed =>
+                {
+                    ((JArray)Thing(seed, "p-cp10")["children"]).Insert(1, "d-bv50");
+                    Thing(seed, "d-cp10")["attachments"]["thumbnail"] = "late.png";
+                });
+                SignIn(s);
+                s.Run("wait");
+                // The brochure's thumbnail is gone from the phone, and comes again only when the server releases it.
+                File.Delete((await SalesAppApplication.AppData.Downloads.Get(SalesAppApplication.UserData.Get<Document>("d-cp10").ThumbnailUrl)).Path);
+                s.Server.HeldFiles.Add("late.png");
+                s.Engine.WaitLimit = TimeSpan.FromSeconds(3);
+                s.Run("child categoryListView 0 0");
+                var grid = (Android.Widget.GridView)s.Engine.FindView("productMediaGridView");
+                var adapter = (SalesApp.Droid.Adapters.MediaThumbAdapter.MediaThumbAdapter)grid.Adapter;
+                Android.Views.View brochureRow = grid.GetChildAt(0), sheetRow = grid.GetChildAt(1);
+                int badgeRefreshes = 0;
+                // As on a scroll, the grid binds the sheet's tile to the brochure and the brochure's tile to the photos.
+                using (var done = new ManualResetEventSlim())
+                {
+                    new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(() =>
+                    {
+                        adapter.RefreshBadge += (sender, position) => badgeRefreshes++;
+                        adapter.GetView(0, sheetRow, grid);
+                        adapter.GetView(2, brochureRow, grid);
+                        done.Set();
+                    });
+                    Assert.True(done.Wait(TimeSpan.FromSeconds(30)));
+                }
+                s.Engine.Settle(s.Engine.WaitLimit);
+                s.Server.Release("late.png");
+                s.Engine.WaitLimit = TimeSpan.FromSeconds(30);
+                s.Run("wait");
+                string Image(Android.Views.View row) =>
+                    ((Android.Graphics.Drawables.BitmapDrawable)row.FindViewById<Android.Widget.ImageView>(Resource.Id.MediaThumbContent).Drawable).Bitmap is var b ? b.Width + "x" + b.Height : null;
+                Assert.Equal("48x32", Image(brochureRow));
+                Assert.Equal("64x48", Image(sheetRow));
+                Assert.Equal(Android.Views.ViewStates.Visible, sheetRow.FindViewById(Resource.Id.MediaThumbToggleButton).Visibility);
+                // One tap on the brochure's toggle selects it and refreshes the badge once.
+                s.Run("tap MediaThumbToggleButton");
+                Assert.Equal(new[] { "d-cp10" }, SalesAppApplication.UserData.DocumentRequest.SelectedDocuments);
+                Assert.Equal(1, badgeRefreshes);
+            }
+        }
     }
 }

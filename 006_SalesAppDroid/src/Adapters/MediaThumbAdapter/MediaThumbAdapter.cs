@@ -96,9 +96,11 @@ namespace SalesApp.Droid.Adapters.MediaThumbAdapter
 			}
             MediaThumb mediaThumb = convertView.FindViewById<MediaThumb>(Resource.Id.thumb);
 			mediaThumb.SetBackgroundColor(highlightColor);
-            // Handlers are added without being removed first, so a recycled thumb collects one
-            // more subscription each time it is bound.
+            // Handlers are removed before they are added, so a recycled thumb keeps one
+            // subscription each however often it is bound.
+            mediaThumb.SetSelect -= OnMediaSelect;
             mediaThumb.SetSelect += OnMediaSelect;
+		    mediaThumb.SetUnSelect -= OnMediaUnSelect;
 		    mediaThumb.SetUnSelect += OnMediaUnSelect;
 			mediaThumb.Tag = position;
 			Thing thing = thingList [position].Thing;
@@ -137,6 +139,7 @@ namespace SalesApp.Droid.Adapters.MediaThumbAdapter
                     if (!doc.DisableShare)
                     {
                         UserData.DocumentRequest.Select(doc);
+                        wrappedDocument.Selected = true;
                         // Each delay yields back to the UI thread between items, so 20 shareable
                         // documents take roughly one second in all.
                         await Task.Delay(50); // Prevent UI from freezing
@@ -150,6 +153,7 @@ namespace SalesApp.Droid.Adapters.MediaThumbAdapter
                     if (doc != null)
                     {
                         UserData.DocumentRequest.Select(doc);
+                        wrappedDocument.Selected = true;
                         await Task.Delay(50); // Prevent UI from freezing
                     }
                 }
@@ -171,6 +175,7 @@ namespace SalesApp.Droid.Adapters.MediaThumbAdapter
                     if (!doc.DisableShare)
                     {
                         UserData.DocumentRequest.UnSelect(doc);
+                        wrappedDocument.Selected = false;
                         await Task.Delay(50); // Prevent UI from freezing
                     }
                 }
@@ -180,6 +185,7 @@ namespace SalesApp.Droid.Adapters.MediaThumbAdapter
                     if (doc != null)
                     {
                         UserData.DocumentRequest.UnSelect(doc);
+                        wrappedDocument.Selected = false;
                         await Task.Delay(50); // Prevent UI from freezing
                     }
                 }
@@ -203,6 +209,10 @@ namespace SalesApp.Droid.Adapters.MediaThumbAdapter
 			{
 				mediaThumb.SetShare(false);
 			}
+			else
+			{
+				mediaThumb.SetShare(true);
+			}
   			if (thingList[position].Selected) {
                 mediaThumb.SetSelected();
             }else{
@@ -210,13 +220,16 @@ namespace SalesApp.Droid.Adapters.MediaThumbAdapter
             } 
 			
 			// The download finishes on another thread, so the bitmap is set through RunOnUiThread.
-			// A faulted or unfinished task leaves the thumb without an image.
+			// A faulted or unfinished task leaves the thumb without an image, and a thumb recycled
+			// for another position meanwhile is left to that position's download.
 			AppDataa.Downloads.Get (doc.ThumbnailUrl).ContinueWith (task => {
 				if (!task.IsCompleted || task.IsFaulted) {
 					return;
 				}
 				context.RunOnUiThread(() => { 
-					SetMediaThumb(mediaThumb, task.Result.Path);
+					if (((Java.Lang.Integer)mediaThumb.Tag).IntValue() == position) {
+						SetMediaThumb(mediaThumb, task.Result.Path);
+					}
 				});
 			});
 		}
@@ -263,23 +276,27 @@ namespace SalesApp.Droid.Adapters.MediaThumbAdapter
 		}
 
 		/// <summary>
-		/// A gallery with no images returns before the title is set, so a recycled view keeps
-		/// whatever it showed before.
+		/// A gallery with no images shows its title and no image, so a recycled view keeps
+		/// nothing of what it showed before.
 		/// </summary>
 		void DrawImageGalleryCell(ImageGallery doc, MediaThumb mediaThumb, int position) {
 			List<ImageGalleryImage> images = doc.Images;
 			if (images.Count == 0) {
+				mediaThumb.SetTittle (doc.Name);
+				mediaThumb.SetVisibility (ViewStates.Invisible);
 				return;
 			}
 			mediaThumb.SetTittle (doc.Name);
 			mediaThumb.SetShare(false);
 			// The first image in the gallery serves as the thumbnail.
 			AppDataa.Downloads.Get (images.First().FileUrl).ContinueWith (task => {
-				if (!task.IsCompleted) {
+				if (!task.IsCompleted || task.IsFaulted) {
 					return;
 				}
 				context.RunOnUiThread (() => {
-					SetMediaThumb(mediaThumb, task.Result.Path);
+					if (((Java.Lang.Integer)mediaThumb.Tag).IntValue() == position) {
+						SetMediaThumb(mediaThumb, task.Result.Path);
+					}
 				});
 			});
 		}
@@ -292,7 +309,9 @@ namespace SalesApp.Droid.Adapters.MediaThumbAdapter
 					return;
 				}
 				context.RunOnUiThread (() => {
-                    SetMediaThumb(mediaThumb, task.Result.Path);
+					if (((Java.Lang.Integer)mediaThumb.Tag).IntValue() == position) {
+	                    SetMediaThumb(mediaThumb, task.Result.Path);
+					}
 				});
 			});
 		}
@@ -320,14 +339,14 @@ namespace SalesApp.Droid.Adapters.MediaThumbAdapter
 
 			// Calculate inSampleSize
 			float density = context.Resources.DisplayMetrics.Density; 
-			// With a density of 2.0, size_y is 600 and size_x is 540. The bounds are then doubled
-			// to 1080 by 1200.
+			// With a density of 2.0, size_y is 600 and size_x is 540. The requested size is then
+			// doubled to 1200 by 1080; the bounds stay those decoded above.
 			int size_y = (int)(300.0 * density);
 			int size_x = (int)(270 * density);
 			// Some devices have different display sizes
-			options.OutHeight = size_x*2;
-			options.OutWidth = size_y*2;
-			options.InSampleSize = CalculateInSampleSize(options, size_y*2, size_x*2);
+			int reqWidth = size_y*2;
+			int reqHeight = size_x*2;
+			options.InSampleSize = CalculateInSampleSize(options, reqWidth, reqHeight);
 
 			// Decode bitmap with inSampleSize set
 			options.InJustDecodeBounds = false;
