@@ -40,7 +40,7 @@ namespace SalesApp.Droid.Adapters
         }
 
         /// <summary>
-        /// Turning remove mode off clears the highlight on the last segment that was touched.
+        /// Turning remove mode off clears the highlight on the last segment marked for removal.
         /// </summary>
         public bool RemoveMode
         {
@@ -94,6 +94,7 @@ namespace SalesApp.Droid.Adapters
             if (position != topicList.Count - 1)
             {
                 topicSegment.Topic = topicList[position];
+                topicSegment.Visibility = ViewStates.Visible;
                 topicSegment.Click += UserSegmentClick;
             }
             else if (AddEnabled == false && position == topicList.Count - 1)
@@ -127,7 +128,7 @@ namespace SalesApp.Droid.Adapters
 
         /// <summary>
         /// The sender is passed on to handlers as the Topic, with null arguments. The segment is
-        /// remembered whether this click was a selection or a removal.
+        /// remembered only when this click marked it for removal.
         /// </summary>
         void UserSegmentClick(object sender, EventArgs args)
         {
@@ -149,7 +150,7 @@ namespace SalesApp.Droid.Adapters
                     OnTopicSelected(topicSegment.Topic, null);
                 }
             }
-            lastActiveTopicSegment = topicSegment;
+            lastActiveTopicSegment = removeMode ? topicSegment : null;
         }
 
         void AddTopicClick(object sender, EventArgs args)

@@ -62,7 +62,8 @@ namespace SalesApp.Droid.Adapters
                 convertView = new UserSegment(this.context, this.colorModel, this.isTablet);
             }
 
-            // The last position is the placeholder tile and gets no click handler.
+            // The last position is the placeholder tile and gets no click handler; a recycled
+            // user tile loses its own.
             if (position != userList.Count - 1)
             {
                 ((UserSegment)convertView).SetUser(userList[position]);
@@ -71,6 +72,7 @@ namespace SalesApp.Droid.Adapters
             }
             else
             {
+                ((UserSegment)convertView).Click -= UserSegmentClick;
                 ((UserSegment)convertView).SetLast();
             }
 

@@ -191,5 +191,54 @@ namespace SalesApp.Tests.Switch
 				Assert.DoesNotContain("#LeadsContent", screen);
 			}
 		}
+
+		[Fact]
+		public void TilesTheGridRecyclesTakeTheLookAndClickOfTheirNewPlace()
+		{
+			// Binds a tile of the grid to another position on the UI thread, as the grid does on a scroll.
+			void Rebind(AppSession s, Android.Widget.GridView grid, int position, Android.Views.View tile, Action before)
+			{
+				using (var done = new System.Threading.ManualResetEventSlim())
+				{
+					new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(() =>
+					{
+						before();
+						grid.Adapter.GetView(position, tile, grid);
+						done.Set();
+					});
+					Assert.True(done.Wait(TimeSpan.FromSeconds(30)));
+				}
+				s.Engine.Settle(s.Engine.WaitLimit);
+			}
+			using (var s = SignedIn("bob@example.com", true))
+			{
+				s.Run("tap UDRSettingsImage", "tap Switch user", "wait");
+				var grid = (Android.Widget.GridView)s.Engine.FindView("UserGridView");
+				int userClicks = 0;
+				// Bob's tile becomes the new-user tile, whose tap picks no user.
+				Rebind(s, grid, 1, grid.GetChildAt(0), () => ((SalesApp.Droid.Adapters.UserSegmentAdapter)grid.Adapter).UserItemClick += (sender, user) => userClicks++);
+				var screen = s.Run("tap New user", "wait");
+				Assert.Equal(0, userClicks);
+				Assert.StartsWith("Activity SwitchUserActivity", screen);
+			}
+			using (var s = new AppSession())
+			{
+				// The app may not add topics, so the last tile is hidden.
+				var file = Path.Combine(s.Server.DataFolder, "seed.json");
+				var seed = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(file));
+				seed["app"]["can_add_topics"] = false;
+				File.WriteAllText(file, seed.ToString());
+				s.Server.Stop();
+				s.Server.Start(s.Server.BaseUrl, s.Server.DataFolder);
+				s.Discover("bob@example.com");
+				s.Run(PhoneMenu("flyout_layout_topics_button"));
+				var grid = (Android.Widget.GridView)s.Engine.FindView("TopicGridView");
+				var hidden = grid.GetChildAt(2);
+				Assert.Equal(Android.Views.ViewStates.Gone, hidden.Visibility);
+				// The hidden tile becomes Pumps' tile, which shows.
+				Rebind(s, grid, 0, hidden, () => { });
+				Assert.Equal(Android.Views.ViewStates.Visible, hidden.Visibility);
+			}
+		}
 	}
 }
