@@ -270,8 +270,11 @@ namespace SalesApp.Tests.Home
                 s.Server.Release("late.png");
                 s.Engine.WaitLimit = TimeSpan.FromSeconds(30);
                 s.Run("wait");
-                string Image(Android.Views.View row) =>
-                    ((Android.Graphics.Drawables.BitmapDrawable)row.FindViewById<Android.Widget.ImageView>(Resource.Id.MediaThumbContent).Drawable).Bitmap is var b ? b.Width + "x" + b.Height : null;
+                string Image(Android.Views.View row)
+                {
+                    var bitmap = ((Android.Graphics.Drawables.BitmapDrawable)row.FindViewById<Android.Widget.ImageView>(Resource.Id.MediaThumbContent).Drawable).Bitmap;
+                    return bitmap.Width + "x" + bitmap.Height;
+                }
                 Assert.Equal("48x32", Image(brochureRow));
                 Assert.Equal("64x48", Image(sheetRow));
                 Assert.Equal(Android.Views.ViewStates.Visible, sheetRow.FindViewById(Resource.Id.MediaThumbToggleButton).Visibility);
