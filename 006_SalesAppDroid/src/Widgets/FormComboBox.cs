@@ -20,7 +20,7 @@ namespace SalesApp.Droid.Widgets
 
         /// <summary>
         /// Only this constructor sets Request and Field; the other constructors call Initialize
-        /// with Field unset, which reads Field.Label.
+        /// with Field unset, which then leaves the hint and the entries unset.
         /// </summary>
         public FormComboBox(Context ctx, DocumentRequest request, InfoField infoField, FormEditTextColorModel colorModel, bool allowEmpty = true)
             : base(ctx, null)
@@ -51,16 +51,16 @@ namespace SalesApp.Droid.Widgets
 
         void OnItemSelected(object sender, string item) {
 
-            // Stores the matched display text, not the dictionary key; an item not found among
-            // Field.Values makes FirstOrDefault return a default pair, so key becomes null and
-            // Save writes nothing.
-            key = Field.Values.FirstOrDefault(x => x.Value == item).Value;
+            // Stores the matched display text, not the dictionary key; the appended blank entry
+            // is stored as it is, which clears the answer.
+            key = item == string.Empty ? item : Field.Values.FirstOrDefault(x => x.Value == item).Value;
             Save();
         }
 
         private void Initialize(FormEditTextColorModel colorModel=null) {
             
-            Hint = Field.Label;
+            if (Field != null)
+                Hint = Field.Label;
             SelectedItem += OnItemSelected;
             SetDataSource();
 
@@ -73,11 +73,11 @@ namespace SalesApp.Droid.Widgets
         }
 
         /// <summary>
-        /// A null Field.Values leaves the spinner with no adapter and no preset text.
+        /// A null Field or Field.Values leaves the spinner with no adapter and no preset text.
         /// </summary>
         private void SetDataSource() {
 	
-		    if (Field.Values != null) {
+		    if (Field != null && Field.Values != null) {
 			    var list = Field.Values.Values.ToList();
 
 			    if (allowEmpty) {

@@ -86,6 +86,11 @@ namespace SalesApp.Droid.Widgets
 
 			gridView.LayoutParameters.Height = LinearLayout.LayoutParams.WrapContent;
 
+			// Built by the inflater or from a Java handle, the view has no Field yet: only its layout exists.
+			if (Field == null) {
+				return;
+			}
+
 			if (string.IsNullOrEmpty (Field.Label)) {
 				titleTextView.Visibility = ViewStates.Gone;
 			} else {
@@ -98,7 +103,7 @@ namespace SalesApp.Droid.Widgets
 			for (var i = 0; i < Field.Options.Count; i++) {
 				// On tablets checkboxes go two per row; a row is flushed before every even index
 				// after the first. With 5 options rows are [0,1], [2,3], then [4] added after the
-				// loop.
+				// loop; with 4 options [0,1], then [2,3] added after the loop.
 				if (isTablet && i % 2 == 0 && i != 0)
 				{
 				    gridView.AddView(horizontalCheckboxesLayout);
@@ -128,9 +133,8 @@ namespace SalesApp.Droid.Widgets
 			    }
 			}
 
-            // An even count of options leaves the last row unadded here, so only odd counts add
-            // the final row. With 4 options the row [2,3] is never attached.
-            if (Field.Options.Count%2 != 0 && isTablet)
+            // The loop leaves the last row unadded, whether it holds one checkbox or two.
+            if (Field.Options.Count != 0 && isTablet)
             {
                 gridView.AddView(horizontalCheckboxesLayout); // last list with content
             }

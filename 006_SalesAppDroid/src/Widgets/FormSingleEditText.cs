@@ -56,9 +56,8 @@ namespace SalesApp.Droid.Widgets
 		{
 		    if (isEmail)
 		    {
-                // Replaces the whole input type with only the variation flag, with no text class
-                // set.
-                InputType = InputTypes.TextVariationEmailAddress;
+                // Replaces the whole input type with e-mail text.
+                InputType = InputTypes.ClassText | InputTypes.TextVariationEmailAddress;
 		    }
             SetHintTextColor(Context.Resources.GetColor(Resource.Color.fadedBlack));
             SetSingleLine();
@@ -66,7 +65,7 @@ namespace SalesApp.Droid.Widgets
 
             int paddingLeft = Convert.ToInt32(Context.Resources.GetDimension(Resource.Dimension.componentHorizontalPadding));
             int paddingTopBottom = Convert.ToInt32(Context.Resources.GetDimension(Resource.Dimension.componentVerticalPadding));
-            SetPadding(paddingLeft, paddingTopBottom, PaddingLeft, paddingTopBottom);
+            SetPadding(paddingLeft, paddingTopBottom, paddingLeft, paddingTopBottom);
 
             SetTextSize(ComplexUnitType.Px, Context.Resources.GetDimension(Resource.Dimension.formElementsFontSize));
 		    if (colorModel != null)
@@ -82,10 +81,13 @@ namespace SalesApp.Droid.Widgets
                 SetBackgroundDrawable(shape);
 		    }
 
-		    Hint = Field.Label;
-		    // Loaded before the listener is attached, so setting the initial text does not trigger
-		    // a save.
-		    Text = Request.GetString (Field.Id);
+		    // Built by the inflater or from a Java handle, the view has no Field yet.
+		    if (Field != null) {
+			    Hint = Field.Label;
+			    // Loaded before the listener is attached, so setting the initial text does not trigger
+			    // a save.
+			    Text = Request.GetString (Field.Id);
+		    }
 
 			AfterTextChanged += OnAfterTextChanged;
 		}

@@ -208,5 +208,20 @@ namespace SalesApp.Tests.KeepInTouch
 				Assert.Equal("Jan Peters", Request.GetString("name"));
 			}
 		}
+
+		[Fact]
+		public void TheEmailFieldTakesEmailTextOnAPhone()
+		{
+			using (var s = SignedIn(tablet: false))
+			{
+				OpenForm(s);
+				System.Collections.Generic.IEnumerable<Android.Views.View> Tree(Android.Views.View v) =>
+					new[] { v }.Concat(v is Android.Views.ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => Tree(g.GetChildAt(i))) : Enumerable.Empty<Android.Views.View>());
+				var fields = Tree(s.Engine.TopActivity.FindViewById(Resource.Id.orderformContent)).OfType<SalesApp.Droid.Widgets.FormSingleEditText>().ToList();
+				var email = Assert.Single(fields, f => f.Field.Id == "email");
+				Assert.Equal(Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextVariationEmailAddress, email.InputType);
+				Assert.Equal(Android.Text.InputTypes.ClassText, Assert.Single(fields, f => f.Field.Id == "name").InputType);
+			}
+		}
 	}
 }

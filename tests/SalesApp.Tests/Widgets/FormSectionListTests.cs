@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Linq;
 using Android.Graphics;
+using Android.Util;
 using Android.Widget;
 using SalesApp.Droid.Widgets;
 using SalesApp.Modules.ProductCatalogue;
@@ -89,6 +91,83 @@ namespace SalesApp.Tests.Widgets
 				Assert.Equal("anna@example.com", reloaded.GetString("email"));
 				Assert.True(reloaded.GetBool("consent"));
 				Assert.Equal("b", reloaded.GetString("radio2"));
+			}
+		}
+
+		[Fact]
+		public void OnATabletAMultiChoiceShowsEveryOptionTwoPerRow()
+		{
+			using (var host = new WidgetHost())
+			{
+				var request = host.UserData.DocumentRequest;
+				foreach (var count in new[] { 2, 3, 4 })
+				{
+					var options = Enumerable.Range(1, count).Select(i => "Option " + i).ToList();
+					var sections = new List<InfoSection> { new InfoSection { Name = "Interest", Fields = new List<InfoField>
+						{ new InfoField { Id = "multi" + count, Kind = "multi", Label = "Multi", Options = options } } } };
+					var multi = host.Ui(() =>
+					{
+						var l = new FormSectionList(host.Activity);
+						host.Activity.Root.AddView(l);
+						l.SetSections(sections, request, new FormEditTextColorModel(Color.Black, Color.White), true);
+						return (FormMultiCheckBox)((FormSection)l.GetChildAt(0)).SectionLayout.GetChildAt(0);
+					});
+					var grid = multi.FindViewById<LinearLayout>(Droid.Resource.Id.CheckBoxesLayout);
+					var rows = Enumerable.Range(0, grid.ChildCount).Select(i => (LinearLayout)grid.GetChildAt(i)).ToList();
+					Assert.Equal((count + 1) / 2, rows.Count);
+					var shown = rows.SelectMany(r => Enumerable.Range(0, r.ChildCount).Select(r.GetChildAt)).Cast<TypefaceCheckBox>().ToList();
+					Assert.Equal(options, shown.Select(c => c.Text));
+
+					host.Ui(() => shown.Last().PerformClick());
+					Assert.Equal(new[] { options.Last() }, request.GetList<string>("multi" + count));
+				}
+			}
+		}
+
+		[Fact]
+		public void PickingTheBlankEntryOfADropDownClearsItsSavedAnswer()
+		{
+			using (var host = new WidgetHost())
+			{
+				var request = host.UserData.DocumentRequest;
+				request.Set("radio", "No");
+				var sections = new List<InfoSection> { new InfoSection { Name = "Extra information", Fields = new List<InfoField>
+					{ new InfoField { Id = "radio", Kind = "radio", Label = "Radio", Values = new Dictionary<string, string> { ["a"] = "Yes", ["b"] = "No" } } } } };
+				var combo = host.Ui(() =>
+				{
+					var l = new FormSectionList(host.Activity);
+					host.Activity.Root.AddView(l);
+					l.SetSections(sections, request, new FormEditTextColorModel(Color.Black, Color.White), false);
+					return (FormComboBox)((FormSection)l.GetChildAt(0)).SectionLayout.GetChildAt(0);
+				});
+				Assert.Equal("No", combo.Text.Text);
+				Assert.Equal(new[] { "Yes", "No", "" }, combo.Items);
+
+				host.Ui(() => combo.OnClick(null, 2));
+				Assert.Equal("", combo.Text.Text);
+				Assert.Equal("", request.GetString("radio"));
+				host.UserData.DocumentRequest = null;
+				Assert.Equal("", host.UserData.DocumentRequest.GetString("radio"));
+			}
+		}
+
+		[Fact]
+		public void FormFieldsBuiltByTheInflaterBeforeTheirFieldIsSetAreCreated()
+		{
+			using (var host = new WidgetHost())
+			{
+				IAttributeSet Attrs(string name) => new XmlAttributeSet(XElement.Parse("<SalesApp.Droid.Widgets." + name
+					+ " xmlns:android=\"http://schemas.android.com/apk/res/android\" android:layout_width=\"match_parent\" android:layout_height=\"wrap_content\" />"));
+				var fields = host.Ui(() => new Android.Views.View[]
+				{
+					new FormSingleEditText(host.Activity, Attrs("FormSingleEditText")),
+					new FormComboBox(host.Activity, Attrs("FormComboBox")),
+					new FormMultiCheckBox(host.Activity, Attrs("FormMultiCheckBox")),
+				});
+				Assert.All(fields, f => Assert.Null(((IInputField)f).Field));
+				host.Ui(() => { foreach (var f in fields) host.Activity.Root.AddView(f); });
+				Assert.NotNull(((FormComboBox)fields[1]).Text);
+				Assert.NotNull(fields[2].FindViewById<LinearLayout>(Droid.Resource.Id.CheckBoxesLayout));
 			}
 		}
 	}
