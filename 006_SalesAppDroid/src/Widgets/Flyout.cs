@@ -144,7 +144,7 @@ namespace SalesApp.Droid.Widgets
 			tickImageView = viewContainer.FindViewById<ImageView> (Resource.Id.language_selection_tick_icon);
             var application = (SalesAppApplication)Context.ApplicationContext;
             // UserData is static, so this subscription makes UserData hold a reference to this
-            // view for as long as UserData lives. Nothing shown unsubscribes.
+            // view until OnDetachedFromWindow removes it.
             SalesAppApplication.UserData.CurrentLanguageChanged += OnCurrentLanguageChanged;
 
             // The tint is applied only when a theme colour is configured. Otherwise the login text
@@ -177,6 +177,16 @@ namespace SalesApp.Droid.Widgets
             accountDetailsButton.Click += OnAccountDetailsButtonClick;
             manageLeadsButton.Click += ManageLeadsButtonClick;
             switchUserButton.Click += OnSwitchUserButtonClick;
+        }
+
+        /// <summary>
+        /// The view's life ends when its window goes, at the activity's destroy.
+        /// </summary>
+        protected override void OnDetachedFromWindow()
+        {
+            base.OnDetachedFromWindow();
+            if (SalesAppApplication.UserData != null)
+                SalesAppApplication.UserData.CurrentLanguageChanged -= OnCurrentLanguageChanged;
         }
 
         /// <summary>

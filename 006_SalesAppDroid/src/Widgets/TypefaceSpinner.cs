@@ -88,7 +88,7 @@ namespace SalesApp.Droid.Widgets
             Text.SetTextColor(color);
         }
 
-        public void SetBackgroundColor(Color color)
+        public void SetBackgroundColor(Android.Graphics.Color color)
         {
             // Assumes the content background is a GradientDrawable; any other drawable type makes
             // this cast throw.

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using Android.Graphics;
+using Android.Graphics.Drawables;
 using SalesApp.Droid;
 using SalesApp.Droid.Adapters;
 using SalesApp.Droid.Widgets;
+using SalesApp.Droid.Widgets.Interfaces;
 using Xunit;
 
 namespace SalesApp.Tests.Widgets
@@ -53,6 +55,49 @@ namespace SalesApp.Tests.Widgets
 				// The tapped language carries the tick now.
 				Assert.False(languages[0].Selected);
 				Assert.True(languages[1].Selected);
+			}
+		}
+
+		[Fact]
+		public void ASpinnerColouredThroughTheColourableInterfaceRecoloursItsContent()
+		{
+			using (var host = new WidgetHost())
+			{
+				var spinner = host.Ui(() =>
+				{
+					var s = new TypefaceSpinner(host.Activity, null);
+					host.Activity.Root.AddView(s);
+					// The rounded shape the content's background is taken to be.
+					s.FindViewById(Resource.Id.CRTypefaceSpinnerContent).SetBackgroundDrawable(new GradientDrawable());
+					return s;
+				});
+
+				host.Ui(() => ((IBackgroundColorable)spinner).SetBackgroundColor(Color.Red));
+				var content = (GradientDrawable)spinner.FindViewById(Resource.Id.CRTypefaceSpinnerContent).Background;
+				Assert.Equal(Color.Red.ToArgb(), content.Color);
+				Assert.IsNotType<ColorDrawable>(spinner.Background);
+			}
+		}
+
+		[Fact]
+		public void AFlyoutFollowsTheLanguageUntilItsActivityEnds()
+		{
+			using (var host = new WidgetHost())
+			{
+				var flyout = host.Ui(() =>
+				{
+					var f = new Flyout(host.Activity);
+					host.Activity.Root.AddView(f);
+					return f;
+				});
+				var language = flyout.FindViewById<TypefaceTextView>(Resource.Id.language_selector_button_text);
+				host.Ui(() => host.UserData.CurrentLanguage = "en");
+				Assert.Equal("EN", language.Text);
+
+				host.Ui(() => host.Activity.Finish());
+				Assert.True(host.Activity.IsDestroyed);
+				host.Ui(() => host.UserData.CurrentLanguage = "de");
+				Assert.Equal("EN", language.Text);
 			}
 		}
 	}
