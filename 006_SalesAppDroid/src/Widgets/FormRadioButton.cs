@@ -90,10 +90,6 @@ namespace SalesApp.Droid.Widgets
 
             var paddingIzq = (int)Context.Resources.GetDimension(Resource.Dimension.componentHorizontalPadding);
 
-            // The dimension, already in pixels, is scaled again as dp, so the padding grows with
-            // screen density twice.
-            paddingIzq = Convert.ToInt32(TypedValue.ApplyDimension(ComplexUnitType.Dip,  paddingIzq, Context.Resources.DisplayMetrics));
-
             SetPadding(paddingIzq, 0, 0, 0);
 
             Gravity = GravityFlags.Center;
@@ -101,7 +97,8 @@ namespace SalesApp.Droid.Widgets
 
         private void SetTickColor(Color color)
         {
-            var checkBoxDrawable = Context.Resources.GetDrawable(Resource.Drawable.checkbox);
+            // Mutate() gives this button its own drawable state, so the filter tints no other user.
+            var checkBoxDrawable = Context.Resources.GetDrawable(Resource.Drawable.checkbox).Mutate();
             // Lighten only brightens the drawable's pixels toward the colour; darker colours leave
             // it unchanged.
             checkBoxDrawable.SetColorFilter(color, PorterDuff.Mode.Lighten);

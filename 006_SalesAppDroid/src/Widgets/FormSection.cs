@@ -69,7 +69,8 @@ namespace SalesApp.Droid.Widgets
 		private void Initialize()
 		{
 			LayoutInflater inflater = (LayoutInflater) Context.GetSystemService (Context.LayoutInflaterService);
-			viewContainer = inflater.Inflate(Resource.Layout.FormSection, this);
+			// A wrapper of an existing Java view already holds the layout.
+			viewContainer = ChildCount == 0 ? inflater.Inflate(Resource.Layout.FormSection, this) : this;
 
             titleTextView = viewContainer.FindViewById<TypefaceTextView>(Resource.Id.Title);
             sectionLayout = viewContainer.FindViewById<LinearLayout>(Resource.Id.SectionLayout);

@@ -45,9 +45,7 @@ namespace SalesApp.Droid.Widgets
 
             int paddingLeft = Convert.ToInt32(Context.Resources.GetDimension(Resource.Dimension.componentHorizontalPadding));
             int paddingTopBottom = Convert.ToInt32(Context.Resources.GetDimension(Resource.Dimension.componentVerticalPadding));
-            // Right padding reuses the current left padding from before this call, not
-            // paddingLeft.
-            SetPadding(paddingLeft, paddingTopBottom, PaddingLeft, paddingTopBottom);
+            SetPadding(paddingLeft, paddingTopBottom, paddingLeft, paddingTopBottom);
 
             if (colorModel != null)
 	        {
@@ -63,9 +61,6 @@ namespace SalesApp.Droid.Widgets
 	        }
 	        var layoutParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
 	        var topMargin = (int)Context.Resources.GetDimension(Resource.Dimension.componentHorizontalMargin);
-	        // Pixel dimension is converted again as dp, so the top margin scales with density
-	        // twice.
-	        topMargin = Convert.ToInt32(TypedValue.ApplyDimension(ComplexUnitType.Dip, topMargin, Context.Resources.DisplayMetrics));
             layoutParams.SetMargins(0, topMargin, 0, 0);
 	        LayoutParameters = layoutParams;
             Visibility = ViewStates.Gone;

@@ -75,8 +75,8 @@ namespace SalesApp.Droid.Widgets
         }
 
 		/// <summary>
-		/// Unlike the other widgets, this wrapper constructor also runs Initialize, so it inflates
-		/// the layout again.
+		/// Unlike the other widgets, this wrapper constructor also runs Initialize, which finds the
+		/// existing view's children instead of inflating the layout again.
 		/// </summary>
 		public TopBarTab (IntPtr ptr, JniHandleOwnership handleOnwerShip) : base (ptr, handleOnwerShip)
 		{
@@ -149,7 +149,7 @@ namespace SalesApp.Droid.Widgets
         private void Initialize()
         {
             LayoutInflater inflater = (LayoutInflater)Context.GetSystemService(Context.LayoutInflaterService);
-            viewContainer = inflater.Inflate(Resource.Layout.top_bar_tab_layout, this);
+            viewContainer = ChildCount == 0 ? inflater.Inflate(Resource.Layout.top_bar_tab_layout, this) : this;
             progressBar = viewContainer.FindViewById<ProgressBarWithPopup>(Resource.Id.topBar_progress_bar);
             var application = (SalesAppApplication)Context.ApplicationContext;
 
