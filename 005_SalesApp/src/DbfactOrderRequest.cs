@@ -47,9 +47,9 @@ namespace SalesApp
 				return JsonConvert.SerializeObject (Items);
 			}
 			set {
-				// A null stored value is read as an empty list, so Items is not null after
-				// loading.
-				Items = JsonConvert.DeserializeObject<List<OrderItem> > (value ?? "[]");
+				// A null stored value, or the text "null" of an order saved without items, is read
+				// as an empty list, so Items is not null after loading.
+				Items = JsonConvert.DeserializeObject<List<OrderItem> > (value ?? "[]") ?? new List<OrderItem> ();
 			}
 		}
 

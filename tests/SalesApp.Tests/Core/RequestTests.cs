@@ -75,5 +75,20 @@ namespace SalesApp.Tests.Core
 			Assert.Equal("a1", Assert.Single(reloaded.Items).ArticleId);
 			Assert.Equal(4.5f, reloaded.Total);
 		}
+
+		[Fact]
+		public void AnOrderSavedBeforeAnyItemReloadsEmpty()
+		{
+			var userData = CoreSession.WithTopic();
+			userData.Add(new DbfactOrderRequest { Id = "o1", Topic = "t1" });
+			Assert.True(userData.Exists<DbfactOrderRequest>("o1"));
+
+			var reloaded = userData.DbfactOrderRequest;
+			Assert.Equal("o1", reloaded.Id);
+			Assert.Equal(0f, reloaded.Total);
+			Assert.Null(reloaded.GetOrderItemForArticle(new DbfactArticle { Id = "a1" }));
+			reloaded.ClearOrderedItemsAndNote();
+			Assert.Empty(reloaded.Items);
+		}
 	}
 }
