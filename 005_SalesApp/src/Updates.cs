@@ -194,15 +194,15 @@ namespace SalesApp
 
 		public void Run()
 		{
-			UploadAttachment (UserData.UnsyncedUpdateAttachments, 0);
+			UploadAttachment (UserData.UnsyncedUpdateAttachments.ToList (), 0);
 		}
 
-		void UploadAttachment(ModelQuery<UpdateAttachment> attachments, int index)
+		void UploadAttachment(List<UpdateAttachment> attachments, int index)
 		{
 			var appData = UserData.AppData;
 
-			// The count is evaluated again on each step; once the index reaches it the chain
-			// stops.
+			// The pending attachments are listed once at the start, so clearing their flags does
+			// not shift the ones still to come; once the index reaches the count the chain stops.
 			if (index == attachments.Count ()) {
 				return;
 			}
@@ -210,7 +210,7 @@ namespace SalesApp
 			var url = string.Format("api/updates/{0}/attach", attachment.Update);
 			appData.Backend.Upload (UserData.User, url, new Dictionary<string, string> {["role"] = attachment.Role}, "file", attachment.File)
 				.ContinueWith (task => {
-					if (task.Result.Success) {
+					if (!task.IsFaulted && task.Result.Success) {
 						attachment.NeedsSubmit = false;
 						attachment.Save ();
 						UserData.SignalUnsyncedCountChanged ();
@@ -252,8 +252,8 @@ namespace SalesApp
 		void Finish(Boolean uploaded_changes)
 		{
 			UserData.SignalUnsyncedCountChanged ();
-			// The task result is true whenever a post was attempted, even if the server rejected
-			// it.
+			// The task result is false when the post failed or the server rejected it; the updates
+			// then stay pending.
 			TaskCompletion.SetResult (uploaded_changes);
 			running = false;
 
@@ -263,7 +263,7 @@ namespace SalesApp
 			AttachmentUploader.Run ();
 		}
 
-		public System.Threading.Tasks.Task Run()
+		public System.Threading.Tasks.Task<Boolean> Run()
 		{
 			lock (this) {
 				// A second call made during a run shares the first run's task and does not post
@@ -272,13 +272,13 @@ namespace SalesApp
 					return TaskCompletion.Task;
 				}
 				running = true;
+				TaskCompletion = new TaskCompletionSource<bool> ();
 			}
 
-			TaskCompletion = new TaskCompletionSource<bool> ();
 			var updates = UserData.GetAll<Update> ().Where (u => u.NeedsSubmit == true).ToList ();
 
 			if (updates.Count == 0) {
-				Finish (false);
+				Finish (true);
 			} else {
 				DoUpload (updates);
 			}
@@ -290,7 +290,8 @@ namespace SalesApp
 		{
 			var backend = UserData.AppData.Backend;
 			backend.Post (UserData.User, "api/updates", updates).ContinueWith (task => {
-				if (task.Result.Success) {
+				var success = !task.IsFaulted && task.Result.Success;
+				if (success) {
 					foreach (var update in updates) {
 						update.NeedsSubmit = false;
 						update.Save ();
@@ -299,7 +300,7 @@ namespace SalesApp
 				} 
 				// Success clears all flags together; on failure every update stays pending for the
 				// next run.
-				Finish (true);
+				Finish (success);
 			});
 		}
 	}

@@ -69,14 +69,16 @@ namespace SalesApp {
 			
 			this.syncActivity = UserData.ActivityManager.CreateNew("User/Sync");
 			
-			// The download phase waits for the upload task to finish first. IsCompleted is also
-			// true when that task faulted or was cancelled.
+			// The download phase waits for the upload task to finish first, and runs only when the
+			// pending changes reached the server, so it does not overwrite them; otherwise the run
+			// fails.
 			UploadUpdates().ContinueWith(t => {
-				if(t.IsCompleted) { DownloadInfo(); }
+				if(t.Status == System.Threading.Tasks.TaskStatus.RanToCompletion && t.Result) { DownloadInfo(); }
+				else { SignalFailed(); }
 			});
 		}
 		
-		public System.Threading.Tasks.Task UploadUpdates() {
+		public System.Threading.Tasks.Task<bool> UploadUpdates() {
 			return UpdateUploader.Run();
 		}
 		
@@ -113,9 +115,8 @@ namespace SalesApp {
 			String url = String.Format("api/apps/{0}/sync", AppData.App.Id);
 			
 			AppData.Backend.Get(UserData.User, url, RequestOptions.None).ContinueWith(task => {
-				// Reading task.Result throws if the Get task faulted. That throw is outside the
-				// try below, so SignalFailed is not reached on that path.
-				if(!task.Result.Success) {
+				// A faulted Get task fails the run as a failed request does.
+				if(task.IsFaulted || !task.Result.Success) {
 					SignalFailed();
 					return;
 				}
@@ -295,12 +296,12 @@ namespace SalesApp {
 			int total = downloadTasks.Length;
 			foreach(var task in downloadTasks) {
 				counters.Add(task.ContinueWith(t => {
-					// ExecuteSynchronously can still run on different threads, and completed++ is
-					// not atomic. If downloadTasks is empty, total is 0, no continuation runs, and
-					// so there is no division.
-					completed++;
-					// With total 4 and completed 2, this gives 0.4 + 0.6*2/4 = 0.7.
-					SyncProgress = 0.4F + 0.6F * completed / total;
+					// ExecuteSynchronously can still run on different threads, so the count is
+					// raised atomically. If downloadTasks is empty, total is 0, no continuation
+					// runs, and so there is no division.
+					int done = System.Threading.Interlocked.Increment(ref completed);
+					// With total 4 and done 2, this gives 0.4 + 0.6*2/4 = 0.7.
+					SyncProgress = 0.4F + 0.6F * done / total;
 				}, System.Threading.Tasks.TaskContinuationOptions.ExecuteSynchronously));
 			}
 			System.Threading.Tasks.Task.WaitAll(counters.ToArray());
@@ -333,9 +334,9 @@ namespace SalesApp {
 			int total = downloadTasks.Length;
 			foreach(var task in downloadTasks) {
 				counters.Add(task.ContinueWith(t => {
-					completed++;
-					// With total 5 and completed 2, this gives 0.4.
-					BackgroundDownloadProgress = (float)completed / total;
+					int done = System.Threading.Interlocked.Increment(ref completed);
+					// With total 5 and done 2, this gives 0.4.
+					BackgroundDownloadProgress = (float)done / total;
 				}, System.Threading.Tasks.TaskContinuationOptions.ExecuteSynchronously));
 			}
 			

@@ -42,6 +42,9 @@ namespace SalesApp.Stubs.Backend
             }
         }
 
+        /// <summary>When set, posted updates are refused with 503, as by a server that cannot take them now (off by default).</summary>
+        public bool RefuseUpdates { get; set; }
+
         /// <summary>Optional request log (one line per request).</summary>
         public TextWriter Log { get; set; }
 
@@ -160,7 +163,7 @@ namespace SalesApp.Stubs.Backend
             switch (route)
             {
                 case "GET api/apps/*/sync": return Sync(context, user, path[2]);
-                case "POST api/updates": return Updates(context, user, (JArray)Body(context));
+                case "POST api/updates": return RefuseUpdates ? Reply(context, 503, new JObject { ["error"] = "updates refused" }) : Updates(context, user, (JArray)Body(context));
                 case "POST api/updates/*/attach": return Attach(context, path[2]);
                 case "POST api/activities": return Activities(context, (JArray)Body(context));
                 case "POST api/topics/subscribe": return Subscribe(context, user, (JObject)Body(context));

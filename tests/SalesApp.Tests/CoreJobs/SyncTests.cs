@@ -81,6 +81,50 @@ namespace SalesApp.Tests.CoreJobs
 		}
 
 		[Fact]
+		public void ASyncWaitsForChangesTheServerDidNotTake()
+		{
+			using (var s = new ServerSession())
+			{
+				var userData = s.SignIn();
+				s.Server.RefuseUpdates = true;
+				userData.User.Preferences.PersonalMailMessage = "Back on Monday";
+				userData.User.SavePreferences();
+
+				// The preferences are not on the server yet, so the sync fails instead of bringing
+				// back the old ones.
+				bool failed = false;
+				userData.Synchronizer.SyncError += () => failed = true;
+				userData.Synchronize(true);
+				ServerSession.Until(() => failed && !userData.Synchronizer.IsRunning);
+				Assert.Equal("Back on Monday", userData.User.Preferences.PersonalMailMessage);
+				Assert.Equal(1, userData.UnsyncedUpdates.Count());
+
+				s.Server.RefuseUpdates = false;
+				ServerSession.Synced(userData);
+				Assert.Equal(0, userData.UnsyncedUpdates.Count());
+				Assert.Equal("Back on Monday", userData.User.Preferences.PersonalMailMessage);
+			}
+		}
+
+		[Fact]
+		public void ASyncThatCannotMakeItsRequestEndsWithAnError()
+		{
+			using (var s = new ServerSession())
+			{
+				// The server's address typed without its scheme.
+				var host = s.Host.Substring("http://".Length);
+				s.AppData.Authentication.Register(new User { Id = "u-anna", Username = "anna@example.com", Password = "secret", Backend = host }, true);
+				var userData = s.AppData.ActiveUserData;
+				bool failed = false;
+				userData.Synchronizer.SyncError += () => failed = true;
+				ServerSession.Until(() => !userData.Synchronizer.IsRunning);
+				userData.Synchronize(true);
+				ServerSession.Until(() => failed && !userData.Synchronizer.IsRunning);
+				Assert.False(userData.User.InitialSyncDone);
+			}
+		}
+
+		[Fact]
 		public void DocumentHasItsLanguageVariantAndIsDownloaded()
 		{
 			using (var s = new ServerSession())

@@ -43,6 +43,35 @@ namespace SalesApp.Tests.CoreJobs
 		}
 
 		[Fact]
+		public void LeadsClosedWhileTheServerWasDownAllReachItWithTheirBadges()
+		{
+			using (var s = new ServerSession())
+			{
+				var userData = s.SignIn();
+				userData.ActiveTopic = userData.StartWith;
+				var badge = File.ReadAllBytes(Path.Combine(s.Server.DataFolder, "files", "logo.png"));
+
+				// More leads than one page of the pending-attachment query, each with its badge.
+				s.Server.Stop();
+				const int leads = 30;
+				for (int i = 0; i < leads; i++)
+				{
+					var request = userData.DocumentRequest;
+					request.Set("email", "visitor" + i + "@example.net");
+					request.Badge = badge;
+					request.Submit();
+				}
+				ServerSession.Until(() => userData.UnsyncedUpdateCount == 2 * leads, 60);
+
+				s.Server.Start(s.Server.BaseUrl, s.Server.DataFolder);
+				userData.UploadUpdates();
+				ServerSession.Until(() => userData.UnsyncedUpdateCount == 0, 60);
+				Assert.Equal(leads, s.Received("DocumentRequest").Length);
+				Assert.Equal(leads, Directory.GetFiles(s.ReceivedPath("attachments")).Length);
+			}
+		}
+
+		[Fact]
 		public void AnEndedActivityIsUploadedThenDeleted()
 		{
 			using (var s = new ServerSession())
