@@ -126,8 +126,9 @@ namespace SalesApp
 			set {
 				activeTopic = value;
 				
-				// forget document request we were working on
+				// forget document and order request we were working on
 				documentRequest = null;
+				dbfactOrderRequest = null;
 				
 				// end previous activity, if one exists
 				if (activeTopicActivity != null)
@@ -157,10 +158,9 @@ namespace SalesApp
 			set {
 				currentLanguage = value;
 				
-				// Reading DocumentRequest here creates and stores one if none exists, so
-				// HaveActiveDocumentRequest is true whenever an active topic is set, and throws
-				// when ActiveTopic is null.
-				if (HaveActiveDocumentRequest)
+				// Only a request already being worked on takes the language here; one made later
+				// takes it when DocumentRequest creates it.
+				if (documentRequest != null)
 					DocumentRequest.Set("language", CurrentLanguage, true);
 					
 				if (CurrentLanguageChanged != null)
@@ -275,8 +275,9 @@ namespace SalesApp
 			get {
 				App app = AppData.App;
 				
-				// First() throws here if the user has no topics.
-				if (app.InitialTopic == null && !CanSwitchTopics)
+				// Taken only when the user has topics, so First() finds one, and none was last active.
+				if (app.InitialTopic == null && !app.CanAddTopics && GetAll<Topic>().Count() > 0
+					&& (LastActiveTopic == null || !Exists<Topic>(LastActiveTopic)))
 				{
 					// special case, we started SDK 2.0 for a user who had an app that used SDK 1.0 topics,
 					// the topics could not be converted to 2.0, so just pick the first for this user

@@ -31,5 +31,53 @@ namespace SalesApp.Tests.CoreJobs
 				Assert.False(userData.Exists<Category>("c-valves"));
 			}
 		}
+
+		[Fact]
+		public void SwitchingTopicStartsAnOrderRequestForTheNewTopic()
+		{
+			using (var s = new ServerSession())
+			{
+				var userData = s.SignIn("bob@example.com", "");
+				userData.ActiveTopic = userData.Get<Topic>("t-pumps");
+				Assert.Equal("t-pumps", userData.DbfactOrderRequest.Topic);
+				userData.ActiveTopic = userData.Get<Topic>("t-valves");
+				Assert.Equal("t-valves", userData.DbfactOrderRequest.Topic);
+			}
+		}
+
+		[Fact]
+		public void LanguageChosenBeforeATopicGoesIntoItsRequest()
+		{
+			using (var s = new ServerSession())
+			{
+				var userData = s.SignIn();
+				Assert.Null(userData.ActiveTopic);
+				userData.CurrentLanguage = "nl";
+				userData.ActiveTopic = userData.StartWith;
+				Assert.Equal("nl", userData.DocumentRequest.GetString("language"));
+			}
+		}
+
+		[Fact]
+		public void WithoutAnInitialTopicOrAddingTopicsTheUserStartsWithTheirFirstTopic()
+		{
+			using (var s = new ServerSession())
+			{
+				s.EditSeed(seed =>
+				{
+					seed["app"]["can_add_topics"] = false;
+					seed["app"]["start_with"] = null;
+				});
+				var userData = s.SignIn();
+				Assert.False(s.AppData.App.CanAddTopics);
+				Assert.Null(s.AppData.App.InitialTopic);
+				Assert.Equal("t-pumps", userData.StartWith.Id);
+
+				// With no topic left there is none to start with.
+				s.AppData.App.InitialTopic = null;
+				userData.Get<Topic>("t-pumps").Remove();
+				Assert.Null(userData.StartWith);
+			}
+		}
 	}
 }
