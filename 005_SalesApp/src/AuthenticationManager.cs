@@ -179,6 +179,8 @@ namespace SalesApp
 							
 						} else {
 							User newuser = task.Result.DecodeJson<User>();
+							// An unreadable body gives no user, and counts as a failure.
+							if (newuser == null) { return false; }
 							// Backend is set after decoding because the response does not carry
 							// it; login also keeps the typed password for the same reason.
 							newuser.Backend = backend; // not part of the response
@@ -211,6 +213,7 @@ namespace SalesApp
 							return false;
 						} else {
 							User newuser = task.Result.DecodeJson<User>();
+							if (newuser == null) { return false; }
 							newuser.Backend = backend; // not part of the response
 							newuser.Password = password;
 							newuser.NeedsLogin = false; // we have the username/password

@@ -80,7 +80,8 @@ namespace SalesApp.Migrations {
 			
 			int version = 0;
 			try {
-				var db = new SQLiteConnection(manager.DatabasePath, manager.DatabaseFlags);
+				// The using declaration also closes the connection when a read below throws.
+				using var db = new SQLiteConnection(manager.DatabasePath, manager.DatabaseFlags);
 				db.CreateTable<DatabaseMeta>();
 				var mans = from m in db.Table<DatabaseMeta>() where m.Key == VERSION_KEY select m;
 				var man = mans.FirstOrDefault();

@@ -122,11 +122,13 @@ namespace SalesApp.Modules.ProductCatalogue
 					var update = Update.CreateNew (this.Manager, "DocumentRequest", this);
 					var badge = Badge;
 					// BadgeUploaded is set and saved so a later save of the closed request does
-					// not attach the badge again.
-					if (badge != null && !BadgeUploaded) {
-						update.AddAttachment ("badge", badge);
-						BadgeUploaded = true;
-						this.Manager.Update(this);
+					// not attach the badge again; the lock keeps two saves from both attaching it.
+					lock (this) {
+						if (badge != null && !BadgeUploaded) {
+							update.AddAttachment ("badge", badge);
+							BadgeUploaded = true;
+							this.Manager.Update(this);
+						}
 					}
 					update.Submit ();
 				});
