@@ -126,7 +126,7 @@ namespace SalesApp.Droid.Activities {
         }
 
         /// <summary>
-        /// The buttons are made Invisible here, not Gone.
+        /// The buttons are made Invisible here, not Gone. OnResume shows and hooks them again.
         /// </summary>
         public override void OnPause ()
         {
@@ -134,6 +134,14 @@ namespace SalesApp.Droid.Activities {
 		    CancelButton.Visibility = ViewStates.Invisible;
 		    SaveButton.Visibility = ViewStates.Invisible;
 		    RemoveEvents ();
+        }
+
+        public override void OnResume ()
+        {
+            base.OnResume ();
+            CancelButton.Visibility = ViewStates.Visible;
+            SaveButton.Visibility = ViewStates.Visible;
+            AddEvents ();
         }
 
 		private void Initialize ()
@@ -149,11 +157,13 @@ namespace SalesApp.Droid.Activities {
 		}
 
 		/// <summary>
-		/// Each call adds handlers again. RemoveEvents runs on the cancel path, including
-		/// cancels triggered by save on tablets, and in OnPause, which ends the screen's use of the buttons.
+		/// Handlers already attached are removed first, so each button holds one of each. RemoveEvents
+		/// runs on the cancel path, including cancels triggered by save on tablets, and in OnPause,
+		/// which ends the screen's use of the buttons until OnResume.
 		/// </summary>
 		private void AddEvents ()
 		{
+			RemoveEvents ();
 			SaveButton.Click += OnSaveButtonClick;
 			CancelButton.Click += OnCancelClick;
 		}

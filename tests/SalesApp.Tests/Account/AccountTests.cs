@@ -1,5 +1,9 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Android.OS;
 using Newtonsoft.Json.Linq;
 using SalesApp.Droid;
 using SalesApp.Tests.AppJobs;
@@ -82,6 +86,52 @@ namespace SalesApp.Tests.Account
 				screen = OpenAccount(s);
 				Assert.Contains("\"Français\" [checked]", screen);
 				Assert.Contains("#accountActivity_personalMessage \"Kind regards, Anna\"", screen);
+			}
+		}
+
+		[Fact]
+		public void SaveAndCancelStayUsableAfterTheScreenIsPausedAndResumed()
+		{
+			// Paused and resumed, as when the screen goes off and on or another screen covers it for a moment.
+			static void PauseAndResume(AppSession s)
+			{
+				var activity = s.Engine.TopActivity;
+				foreach (var step in new[] { "PerformPause", "PerformResume" })
+				{
+					var method = typeof(Android.App.Activity).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic);
+					Exception error = null;
+					using (var done = new ManualResetEventSlim())
+					{
+						new Handler(Looper.MainLooper).Post(() => { try { method.Invoke(activity, null); } catch (Exception e) { error = e; } finally { done.Set(); } });
+						Assert.True(done.Wait(TimeSpan.FromSeconds(30)), "UI thread busy");
+					}
+					Assert.Null(error);
+					s.Engine.Settle(s.Engine.WaitLimit);
+				}
+			}
+
+			using (var s = SignedIn(tablet: true))
+			{
+				Assert.StartsWith("Activity AccountActivity", OpenAccount(s));
+				PauseAndResume(s);
+				var screen = s.Run();
+				Assert.Contains("#accountActivity_save_button \"Save\"\n", screen);
+				Assert.Contains("#accountActivity_cancel_button \"Cancel\"\n", screen);
+				AppSession.AssertHome(s.Run("tap Nederlands", "tap accountActivity_save_button", "wait"));
+				Assert.Equal("nl", SalesAppApplication.UserData.User.Preferences.DefaultLanguage);
+				Assert.Equal("nl", (string)PreferenceUpdates(s).Single()["meta"]["default_language"]);
+			}
+			using (var s = SignedIn(tablet: false))
+			{
+				OpenAccount(s);
+				PauseAndResume(s);
+				var screen = s.Run();
+				Assert.Contains("#accountActivity_save_button \"Save\"\n", screen);
+				Assert.Contains("#accountActivity_cancel_button \"Cancel\"\n", screen);
+				screen = s.Run("tap Français", "tap accountActivity_save_button", "wait");
+				Assert.DoesNotContain("accountActivity_accountContent", screen);
+				Assert.Equal("fr", SalesAppApplication.UserData.User.Preferences.DefaultLanguage);
+				Assert.Equal("fr", (string)PreferenceUpdates(s).Single()["meta"]["default_language"]);
 			}
 		}
 	}
