@@ -8,8 +8,8 @@ using Newtonsoft.Json;
 namespace SalesApp.Droid.Utils
 {
 	/// <summary>
-	/// The default module for unknown names. It tolerates a missing config in Initialize, but
-	/// ParseCode dereferences ScanConfig.
+	/// The default module for unknown names. A missing config counts as an empty one: the
+	/// default separator and no mapping, so a scan stores only the complete code and consent.
 	/// </summary>
 	public class GenericQRCodeInfoModule : InfoModule
 	{
@@ -25,10 +25,8 @@ namespace SalesApp.Droid.Utils
 		}
 
 		public override void Initialize() {
-			ScanConfig = Config.UnpackSideModuleConfig<QRConfig>();
+			ScanConfig = Config.UnpackSideModuleConfig<QRConfig>() ?? new QRConfig { Mapping = new Dictionary<int, string> () };
 
-			// When the config is null, the defaults are not applied and "barcode_source" is never
-			// set.
 			if(ScanConfig != null) {
 				if (ScanConfig.Separator == null || ScanConfig.Separator.Length == 0) {
 					ScanConfig.Separator = "/";
