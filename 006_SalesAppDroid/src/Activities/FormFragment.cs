@@ -250,12 +250,15 @@ namespace SalesApp.Droid.Activities {
 		}
 
 		/// <summary>
-		/// Click handlers are attached on start and removed in OnPause, keeping a single
-		/// subscription each time the fragment becomes visible again.
+		/// Click handlers are attached on resume and removed in OnPause, keeping a single
+		/// subscription each time the fragment becomes visible again. The email field handler,
+		/// first attached in OnActivityCreated, is attached again after a pause.
 		/// </summary>
-		public override void OnStart ()
+		public override void OnResume ()
 		{
-			base.OnStart ();
+			base.OnResume ();
+			FormSectionList.AddedEmailEditText -= AddedEmailEditTextHandler;
+			FormSectionList.AddedEmailEditText += AddedEmailEditTextHandler;
 			CancelButton.Click += CancelButtonClick;
 			CloseSessionButton.Click += CloseSessionButtonClick;
 			CancelButton.Visibility = ViewStates.Visible;
@@ -405,11 +408,14 @@ namespace SalesApp.Droid.Activities {
 
 		void InitializeInfoModule()
 		{
+			// As in InitializeForm, a missing active topic or ProductCatalogueInfo view leaves the
+			// form without a side module, and the scan area stays hidden as the layout has it.
+			if (SalesAppApplication.UserData.ActiveTopic == null)
+				return;
 			SalesApp.View mainCatalog = SalesAppApplication.UserData.ActiveTopic.RootView;
-			// First() throws when there is no ProductCatalogueInfo view, and ActiveTopic is not
-			// null-checked here, unlike in InitializeForm; OnActivityCreated calls this right
-			// after InitializeForm.
-			var formView = mainCatalog.Children().Where (v => v.Kind == "ProductCatalogueInfo").First ();
+			var formView = mainCatalog.Children().Where (v => v.Kind == "ProductCatalogueInfo").FirstOrDefault ();
+			if (formView == null)
+				return;
 			var infoViewConfig = formView.Config<InfoViewConfig> ();
 			switch (infoViewConfig.SideModule) {
 			case "pdf417":
@@ -427,10 +433,9 @@ namespace SalesApp.Droid.Activities {
 				QrEntryInfoModule ();
 				BadgeEntryInfoModule ();
 				break;
-			// This label carries a trailing space, so only a SideModule value of exactly "Aztec "
-			// reaches this case, while "Aztec" goes to the default and hides the barcode area.
-			case "Aztec ":
+			case "Aztec":
 				infoModule = InfoModule.Create ("Aztec", Activity, infoViewConfig);
+				QrEntryInfoModule ();
 				break;
 			default:
 				BarcodeLayoutWithtitle.Visibility = ViewStates.Gone;
@@ -651,8 +656,8 @@ namespace SalesApp.Droid.Activities {
 		}
 		/// <summary>
 		/// Resolves a content URI to a file path through the media Data column. Returns an empty
-		/// string when nothing matches, and OnActivityResult then skips that path. The cursor is
-		/// not closed here.
+		/// string when nothing matches or the provider has no such column, and OnActivityResult
+		/// then skips that path. The cursor is closed on both paths.
 		/// </summary>
 		public string GetPath (Android.Net.Uri contentUri)
 		{
@@ -662,8 +667,12 @@ namespace SalesApp.Droid.Activities {
 			if (cursor != null && cursor.Count > 0) {
 				cursor.MoveToFirst ();
 				int dataIndex = cursor.GetColumnIndex (MediaStore.MediaColumns.Data);
-				return cursor.GetString (dataIndex);
+				string path = dataIndex < 0 ? string.Empty : cursor.GetString (dataIndex);
+				cursor.Close ();
+				return path;
 			} else {
+				if (cursor != null)
+					cursor.Close ();
 				return string.Empty;
 			}
 		}

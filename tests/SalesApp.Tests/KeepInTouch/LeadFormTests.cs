@@ -208,5 +208,93 @@ namespace SalesApp.Tests.KeepInTouch
 				Assert.Equal("Jan Peters", Request.GetString("name"));
 			}
 		}
+
+		[Fact]
+		public void CancelAndCloseSessionStayUsableAfterTheFormIsPausedAndResumed()
+		{
+			// Paused, not stopped, then resumed, as when a permission screen covers the form for a moment.
+			static void PauseAndResume(AppSession s)
+			{
+				var activity = s.Engine.TopActivity;
+				foreach (var step in new[] { "PerformPause", "PerformResume" })
+				{
+					var method = typeof(Android.App.Activity).GetMethod(step, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+					Exception error = null;
+					using (var done = new System.Threading.ManualResetEventSlim())
+					{
+						new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(() => { try { method.Invoke(activity, null); } catch (Exception e) { error = e; } finally { done.Set(); } });
+						Assert.True(done.Wait(TimeSpan.FromSeconds(30)), "UI thread busy");
+					}
+					Assert.Null(error);
+					s.Engine.Settle(s.Engine.WaitLimit);
+				}
+			}
+
+			using (var s = SignedIn(tablet: false))
+			{
+				OpenForm(s);
+				PauseAndResume(s);
+				var screen = s.Run();
+				Assert.Contains("#cancelOrderButtonPhone \"Cancel\"\n", screen);
+				Assert.Contains("#closeSessionButtonPhone \"Close session\"\n", screen);
+				screen = s.Run("type E-mail jan@example.net", "tap closeSessionButtonPhone", "wait");
+				Assert.DoesNotContain("#orderformContent", screen);
+				var update = JObject.Parse(File.ReadAllText(Assert.Single(Directory.GetFiles(Path.Combine(s.Server.DataFolder, "received", "updates")))));
+				Assert.Equal("jan@example.net", (string)update["meta"]["meta"]["email"]);
+			}
+		}
+
+		[Fact]
+		public void AnAztecBadgeIsScannedAndAQrModuleWithoutConfigStoresTheWholeCode()
+		{
+			using (var s = SignedIn(tablet: false, "Aztec", "{\"label\":\"Scan badge\",\"mapping\":{\"0\":\"email\",\"1\":\"name\"}}"))
+			{
+				var screen = OpenForm(s);
+				Assert.Contains("#barcode_layout_with_title\n", screen);
+				screen = s.Run("scan " + Image(Badge, BarcodeFormat.AZTEC), "tap barcodeLayoutTablet", "wait");
+				Assert.Contains("FormSingleEditText \"jan@example.net\"", screen);
+				Assert.Contains("FormSingleEditText \"Jan Peters\"", screen);
+				Assert.Equal(Badge, Request.GetString("complete_scan"));
+			}
+			using (var s = new AppSession(tablet: false))
+			{
+				// The QR side module comes without its config.
+				s.Server.Stop();
+				var file = Path.Combine(s.Server.DataFolder, "seed.json");
+				var seed = JObject.Parse(File.ReadAllText(file));
+				((JObject)seed["views"].First(v => (string)v["id"] == "v-pumps-info")["config"]).Remove("side_module_config");
+				File.WriteAllText(file, seed.ToString());
+				s.Server.Start(s.Server.BaseUrl, s.Server.DataFolder);
+				s.Discover("anna@example.com");
+				AppSession.AssertHome(s.Password("secret"));
+				OpenForm(s);
+				var screen = s.Run("scan " + Image(Badge), "tap barcodeLayoutTablet", "wait");
+				Assert.Contains("FormSingleEditText hint=\"E-mail\"", screen);
+				Assert.Equal(Badge, Request.GetString("complete_scan"));
+				Assert.Equal("1", Request.GetString("consent"));
+			}
+		}
+
+		[Fact]
+		public void ATopicWithoutALeadFormOpensAnEmptyForm()
+		{
+			using (var s = new AppSession(tablet: false))
+			{
+				// The topic's catalogue has no ProductCatalogueInfo view.
+				s.Server.Stop();
+				var file = Path.Combine(s.Server.DataFolder, "seed.json");
+				var seed = JObject.Parse(File.ReadAllText(file));
+				seed["views"].First(v => (string)v["id"] == "v-pumps")["children"] = new JArray();
+				File.WriteAllText(file, seed.ToString());
+				s.Server.Start(s.Server.BaseUrl, s.Server.DataFolder);
+				s.Discover("anna@example.com");
+				AppSession.AssertHome(s.Password("secret"));
+				var screen = OpenForm(s);
+				Assert.Contains("#orderformContent", screen);
+				Assert.DoesNotContain("FormSingleEditText", screen);
+				Assert.Contains("#barcode_layout_with_title (gone)", screen);
+				Assert.DoesNotContain("#orderformContent", s.Run("tap cancelOrderButtonPhone", "wait"));
+			}
+		}
 	}
 }
