@@ -110,6 +110,8 @@ namespace SalesApp.Droid.Fragments
 			organizationEditText.Visibility = ViewStates.Visible;
 			label.Text = "Sign in with your organization and e-mail address:";
 			
+			// Unhooked first, so showing this state again does not send each tap twice.
+			loginButton.Click -= HandleClick;
 			loginButton.Click += HandleClick;
 		}
 
@@ -118,6 +120,8 @@ namespace SalesApp.Droid.Fragments
 			ShowLoginForm ();
 			EnableUI ();
 			
+			// Unhooked first, so showing this state again does not send each tap twice.
+			loginButton.Click -= HandleClick;
 			loginButton.Click += HandleClick;
 		}
 

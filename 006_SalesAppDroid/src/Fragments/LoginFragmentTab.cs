@@ -143,8 +143,9 @@ namespace SalesApp.Droid.Fragments
 
 		public void ShowLoading ()
 		{
-			// Each call replaces the reference, so HideLoading and RefreshProgress reach only the
-			// most recent loading popup.
+			// An earlier loading popup is dismissed first. Otherwise it would lose its only
+			// reference once the field is replaced, and HideLoading could never close it.
+			HideLoading ();
 			loadingPopup = new LoadingPopup (Activity);
 			loadingPopup.Show();
 		}

@@ -1,4 +1,8 @@
+using System;
+using System.Threading;
+using Android.OS;
 using Android.Widget;
+using SalesApp.Droid.Fragments;
 using SalesApp.Droid;
 using Xunit;
 
@@ -146,6 +150,57 @@ namespace SalesApp.Tests.AppJobs
 				var screen = s.Run();
 				AppSession.AssertHome(screen);
 				Assert.Equal("u-anna", SalesAppApplication.UserData.User.Id);
+			}
+		}
+
+		/// <summary>Runs a on the UI thread, as the login activity calls its screen, then lets the app settle.</summary>
+		static void OnUi(AppSession s, Action a)
+		{
+			Exception error = null;
+			using (var done = new ManualResetEventSlim())
+			{
+				new Handler(Looper.MainLooper).Post(() => { try { a(); } catch (Exception e) { error = e; } finally { done.Set(); } });
+				Assert.True(done.Wait(TimeSpan.FromSeconds(30)), "UI thread busy");
+			}
+			Assert.Null(error);
+			s.Engine.Settle(s.Engine.WaitLimit);
+		}
+
+		static T LoginScreen<T>(AppSession s) where T : Android.Support.V4.App.Fragment
+		{
+			return Assert.IsType<T>(((Android.Support.V4.App.FragmentActivity)s.Engine.TopActivity).SupportFragmentManager.FindFragmentById(Resource.Id.login_fragment_content));
+		}
+
+		[Fact]
+		public void ALoadingPopupShownAgainIsStillHiddenByOneHide()
+		{
+			using (var s = new AppSession(tablet: true))
+			{
+				var login = LoginScreen<LoginFragmentTab>(s);
+				OnUi(s, () => { login.ShowLoading(); login.ShowLoading(); });
+				var screen = s.Run();
+				Assert.Single(screen.Split('\n'), l => l.StartsWith("Dialog LoadingPopup"));
+				OnUi(s, () => login.HideLoading());
+				Assert.DoesNotContain("LoadingPopup", s.Run());
+			}
+		}
+
+		[Fact]
+		public void ThePhoneDiscoverStepShownAgainSendsOneSignInPerTap()
+		{
+			using (var s = new AppSession())
+			{
+				var login = LoginScreen<LoginFragmentPhone>(s);
+				int clicks = 0;
+				OnUi(s, () =>
+				{
+					var send = login.OnLoginClick;
+					login.OnLoginClick = args => { clicks++; send(args); };
+					login.ShowStateDiscoverFullLogin();
+				});
+				var screen = s.Discover("anna@example.com");
+				Assert.Equal(1, clicks);
+				Assert.Contains("#login_edittext hint=\"Password\"", screen);
 			}
 		}
 	}
