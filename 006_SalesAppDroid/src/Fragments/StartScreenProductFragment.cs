@@ -139,6 +139,10 @@ namespace SalesApp.Droid.Fragments
 		public override void OnResume ()
 		{
 			base.OnResume ();
+			// OnPause removed it; unhooked first, since Initialize has already added it on the
+			// first resume.
+			SalesApp.Droid.SalesAppApplication.UserData.CurrentLanguageChanged -= OnCurrentLanguageChange;
+			SalesApp.Droid.SalesAppApplication.UserData.CurrentLanguageChanged += OnCurrentLanguageChange;
 			
 			ReloadMediaList ();
 			
@@ -174,7 +178,7 @@ namespace SalesApp.Droid.Fragments
 	        var view = topic.RootView;
 	        
 	        var categoryList = new QueryList<Category> (UserDataa, view.Query);
-			// Subscribed on every Initialize and removed in OnPause.
+			// Subscribed on every Initialize and in OnResume, and removed in OnPause.
 			SalesApp.Droid.SalesAppApplication.UserData.CurrentLanguageChanged += OnCurrentLanguageChange;
 			product = categoryList [GroupPosition].Children<Product> () [ChildPosition];
 			
@@ -264,11 +268,13 @@ namespace SalesApp.Droid.Fragments
 			mediaAdapter.RefreshBadge += OnRefreshBadge;
 			mediaAdapter.UnselectDoc += OnUnselectDoc;
 			
-			// Only the unselect text is set here. Otherwise the button keeps its current text and
-			// allSelected.
+			// The button's text and allSelected follow the reloaded selection.
 			if (selectedAll) {
 				selectAllButton.Text = Resources.GetString (Resource.String.unselect_all);
 				allSelected = true;
+			} else {
+				selectAllButton.Text = Resources.GetString (Resource.String.select_all);
+				allSelected = false;
 			}
 			
 			mediaThumbList.Adapter = mediaAdapter;

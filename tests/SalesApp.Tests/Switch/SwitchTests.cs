@@ -191,5 +191,19 @@ namespace SalesApp.Tests.Switch
 				Assert.DoesNotContain("#LeadsContent", screen);
 			}
 		}
+
+		[Fact]
+		public void TabletLanguageDropdownStillSwitchesTheProductsDocumentsAfterAPreview()
+		{
+			using (var s = SignedIn("bob@example.com", true))
+			{
+				s.Run("child categoryListView 0 0", "wait");
+				Assert.StartsWith("Activity MediaPreviewActivity", s.Run("tap CP brochure (NL)", "wait"));
+				Assert.Contains("#MediaThumbTitle \"CP brochure (NL)\"", s.Run("back", "wait"));
+				var screen = s.Run("tap LanguageDropButton", "tap English", "wait");
+				Assert.Contains("#MediaThumbTitle \"CP brochure\"", screen);
+				Assert.Contains("#language_selector_button_text \"EN\"", screen);
+			}
+		}
 	}
 }
