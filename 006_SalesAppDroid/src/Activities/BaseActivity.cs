@@ -156,8 +156,9 @@ namespace SalesApp.Droid.Activities
                     inputManager.HideSoftInputFromWindow(v.WindowToken, HideSoftInputFlags.None);
                 }
 			}
-            // Returning true consumes the touch, so the view does not get its own touch handling.
-            return true;
+            // Returning false leaves the touch to the view's own handling, so a text field still
+            // takes focus and can be edited.
+            return false;
 		}
 	}
 }
