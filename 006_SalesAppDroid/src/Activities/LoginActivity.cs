@@ -80,7 +80,7 @@ namespace SalesApp.Droid.Activities
         {
             if (!string.IsNullOrEmpty(AppConfig.APP_CONFIG) && AppConfig.APP_CONFIG.Contains("https://tenant.conversations.sales-host.example/files/account/ProductCatalogue-header_logo.png"))
             {
-                var logo = await SalesAppApplication.AppData.Downloads.Get("https://tenant.conversations.sales-host.example/files/account/ProductCatalogue-header_logo.png").ConfigureAwait(continueOnCapturedContext: false);
+                var logo = await SalesAppApplication.AppData.Downloads.Get("https://tenant.conversations.sales-host.example/files/account/ProductCatalogue-header_logo.png").ConfigureAwait(continueOnCapturedContext: true);
                 SalesAppApplication.State.ProductCatalogueHeaderLogo = logo;
                 SalesAppApplication.State.ProductCatalogueCategoryTableSelectionFontColor = "#00FF0000";
                 SalesAppApplication.State.ProductCatalogueProductTableSelectionColor = "#6095C1";
