@@ -844,6 +844,10 @@ namespace SalesApp.Droid.Activities
             // 42. The popup is opened only on the first update of a run.
             this.RunOnUiThread(() =>
             {
+                // An update posted just before a Recreate reaches the old, destroyed activity,
+                // which has no window left to show the popup in.
+                if (IsDestroyed)
+                    return;
                 //show progressbar
                 if (!progressBarShown)
                 {
