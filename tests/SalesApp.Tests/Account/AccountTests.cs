@@ -1,9 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
-using Android.OS;
 using Newtonsoft.Json.Linq;
 using SalesApp.Droid;
 using SalesApp.Tests.AppJobs;
@@ -93,27 +90,10 @@ namespace SalesApp.Tests.Account
 		public void SaveAndCancelStayUsableAfterTheScreenIsPausedAndResumed()
 		{
 			// Paused and resumed, as when the screen goes off and on or another screen covers it for a moment.
-			static void PauseAndResume(AppSession s)
-			{
-				var activity = s.Engine.TopActivity;
-				foreach (var step in new[] { "PerformPause", "PerformResume" })
-				{
-					var method = typeof(Android.App.Activity).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic);
-					Exception error = null;
-					using (var done = new ManualResetEventSlim())
-					{
-						new Handler(Looper.MainLooper).Post(() => { try { method.Invoke(activity, null); } catch (Exception e) { error = e; } finally { done.Set(); } });
-						Assert.True(done.Wait(TimeSpan.FromSeconds(30)), "UI thread busy");
-					}
-					Assert.Null(error);
-					s.Engine.Settle(s.Engine.WaitLimit);
-				}
-			}
-
 			using (var s = SignedIn(tablet: true))
 			{
 				Assert.StartsWith("Activity AccountActivity", OpenAccount(s));
-				PauseAndResume(s);
+				s.PauseAndResume();
 				var screen = s.Run();
 				Assert.Contains("#accountActivity_save_button \"Save\"\n", screen);
 				Assert.Contains("#accountActivity_cancel_button \"Cancel\"\n", screen);
@@ -124,7 +104,7 @@ namespace SalesApp.Tests.Account
 			using (var s = SignedIn(tablet: false))
 			{
 				OpenAccount(s);
-				PauseAndResume(s);
+				s.PauseAndResume();
 				var screen = s.Run();
 				Assert.Contains("#accountActivity_save_button \"Save\"\n", screen);
 				Assert.Contains("#accountActivity_cancel_button \"Cancel\"\n", screen);

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using Android.Host;
 using SalesApp.Droid;
 using SalesApp.Stubs.Backend;
@@ -46,6 +48,29 @@ namespace SalesApp.Tests.AppJobs
 			}
 			Assert.Empty(Engine.Errors);
 			return Engine.Screen();
+		}
+
+		/// <summary>Runs a on the UI thread, fails on what it throws, then lets the app settle.</summary>
+		public void OnUi(Action a)
+		{
+			Exception error = null;
+			using (var done = new ManualResetEventSlim())
+			{
+				new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(() => { try { a(); } catch (Exception e) { error = e; } finally { done.Set(); } });
+				Assert.True(done.Wait(TimeSpan.FromSeconds(30)), "UI thread busy");
+			}
+			Assert.Null(error);
+			Engine.Settle(Engine.WaitLimit);
+		}
+
+		/// <summary>Pauses the top activity, not stopping it, then resumes it, as a screen laid over it for a moment does.</summary>
+		public void PauseAndResume()
+		{
+			var activity = Engine.TopActivity;
+			foreach (var step in new[] { "PerformPause", "PerformResume" })
+			{
+				OnUi(() => typeof(Android.App.Activity).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(activity, null));
+			}
 		}
 
 		/// <summary>The organisation and e-mail step of the full login the built-in config asks for.</summary>

@@ -1,6 +1,4 @@
 using System;
-using System.Threading;
-using Android.OS;
 using Android.Widget;
 using SalesApp.Droid.Fragments;
 using SalesApp.Droid;
@@ -154,18 +152,6 @@ namespace SalesApp.Tests.AppJobs
 		}
 
 		/// <summary>Runs a on the UI thread, as the login activity calls its screen, then lets the app settle.</summary>
-		static void OnUi(AppSession s, Action a)
-		{
-			Exception error = null;
-			using (var done = new ManualResetEventSlim())
-			{
-				new Handler(Looper.MainLooper).Post(() => { try { a(); } catch (Exception e) { error = e; } finally { done.Set(); } });
-				Assert.True(done.Wait(TimeSpan.FromSeconds(30)), "UI thread busy");
-			}
-			Assert.Null(error);
-			s.Engine.Settle(s.Engine.WaitLimit);
-		}
-
 		static T LoginScreen<T>(AppSession s) where T : Android.Support.V4.App.Fragment
 		{
 			return Assert.IsType<T>(((Android.Support.V4.App.FragmentActivity)s.Engine.TopActivity).SupportFragmentManager.FindFragmentById(Resource.Id.login_fragment_content));
@@ -177,10 +163,10 @@ namespace SalesApp.Tests.AppJobs
 			using (var s = new AppSession(tablet: true))
 			{
 				var login = LoginScreen<LoginFragmentTab>(s);
-				OnUi(s, () => { login.ShowLoading(); login.ShowLoading(); });
+				s.OnUi(() => { login.ShowLoading(); login.ShowLoading(); });
 				var screen = s.Run();
 				Assert.Single(screen.Split('\n'), l => l.StartsWith("Dialog LoadingPopup"));
-				OnUi(s, () => login.HideLoading());
+				s.OnUi(() => login.HideLoading());
 				Assert.DoesNotContain("LoadingPopup", s.Run());
 			}
 		}
@@ -192,7 +178,7 @@ namespace SalesApp.Tests.AppJobs
 			{
 				var login = LoginScreen<LoginFragmentPhone>(s);
 				int clicks = 0;
-				OnUi(s, () =>
+				s.OnUi(() =>
 				{
 					var send = login.OnLoginClick;
 					login.OnLoginClick = args => { clicks++; send(args); };

@@ -255,18 +255,12 @@ namespace SalesApp.Tests.Home
                 Android.Views.View brochureRow = grid.GetChildAt(0), sheetRow = grid.GetChildAt(1);
                 int badgeRefreshes = 0;
                 // As on a scroll, the grid binds the sheet's tile to the brochure and the brochure's tile to the photos.
-                using (var done = new ManualResetEventSlim())
+                s.OnUi(() =>
                 {
-                    new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(() =>
-                    {
-                        adapter.RefreshBadge += (sender, position) => badgeRefreshes++;
-                        adapter.GetView(0, sheetRow, grid);
-                        adapter.GetView(2, brochureRow, grid);
-                        done.Set();
-                    });
-                    Assert.True(done.Wait(TimeSpan.FromSeconds(30)));
-                }
-                s.Engine.Settle(s.Engine.WaitLimit);
+                    adapter.RefreshBadge += (sender, position) => badgeRefreshes++;
+                    adapter.GetView(0, sheetRow, grid);
+                    adapter.GetView(2, brochureRow, grid);
+                });
                 s.Server.Release("late.png");
                 s.Engine.WaitLimit = TimeSpan.FromSeconds(30);
                 s.Run("wait");

@@ -228,27 +228,10 @@ namespace SalesApp.Tests.KeepInTouch
 		public void CancelAndCloseSessionStayUsableAfterTheFormIsPausedAndResumed()
 		{
 			// Paused, not stopped, then resumed, as when a permission screen covers the form for a moment.
-			static void PauseAndResume(AppSession s)
-			{
-				var activity = s.Engine.TopActivity;
-				foreach (var step in new[] { "PerformPause", "PerformResume" })
-				{
-					var method = typeof(Android.App.Activity).GetMethod(step, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-					Exception error = null;
-					using (var done = new System.Threading.ManualResetEventSlim())
-					{
-						new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(() => { try { method.Invoke(activity, null); } catch (Exception e) { error = e; } finally { done.Set(); } });
-						Assert.True(done.Wait(TimeSpan.FromSeconds(30)), "UI thread busy");
-					}
-					Assert.Null(error);
-					s.Engine.Settle(s.Engine.WaitLimit);
-				}
-			}
-
 			using (var s = SignedIn(tablet: false))
 			{
 				OpenForm(s);
-				PauseAndResume(s);
+				s.PauseAndResume();
 				var screen = s.Run();
 				Assert.Contains("#cancelOrderButtonPhone \"Cancel\"\n", screen);
 				Assert.Contains("#closeSessionButtonPhone \"Close session\"\n", screen);

@@ -198,17 +198,11 @@ namespace SalesApp.Tests.Switch
 			// Binds a tile of the grid to another position on the UI thread, as the grid does on a scroll.
 			void Rebind(AppSession s, Android.Widget.GridView grid, int position, Android.Views.View tile, Action before)
 			{
-				using (var done = new System.Threading.ManualResetEventSlim())
+				s.OnUi(() =>
 				{
-					new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(() =>
-					{
-						before();
-						grid.Adapter.GetView(position, tile, grid);
-						done.Set();
-					});
-					Assert.True(done.Wait(TimeSpan.FromSeconds(30)));
-				}
-				s.Engine.Settle(s.Engine.WaitLimit);
+					before();
+					grid.Adapter.GetView(position, tile, grid);
+				});
 			}
 			using (var s = SignedIn("bob@example.com", true))
 			{
