@@ -67,8 +67,6 @@ namespace SalesApp.Tests.Widgets
 				{
 					var s = new TypefaceSpinner(host.Activity, null);
 					host.Activity.Root.AddView(s);
-					// The rounded shape the content's background is taken to be.
-					s.FindViewById(Resource.Id.CRTypefaceSpinnerContent).SetBackgroundDrawable(new GradientDrawable());
 					return s;
 				});
 

@@ -119,11 +119,13 @@ namespace SalesApp.Modules.ProductCatalogue
 			Manager.Update (this);
 			if (Closed)
 				Task.Factory.StartNew (() => {
-					var update = Update.CreateNew (this.Manager, "DocumentRequest", this);
+					Update update;
 					var badge = Badge;
 					// BadgeUploaded is set and saved so a later save of the closed request does
-					// not attach the badge again; the lock keeps two saves from both attaching it.
+					// not attach the badge again; the lock keeps two saves from both attaching it,
+					// and Set from changing Meta while it is serialized.
 					lock (this) {
+						update = Update.CreateNew (this.Manager, "DocumentRequest", this);
 						if (badge != null && !BadgeUploaded) {
 							update.AddAttachment ("badge", badge);
 							BadgeUploaded = true;
@@ -189,9 +191,11 @@ namespace SalesApp.Modules.ProductCatalogue
 
 		public void Set(string key, object val, Boolean save = true)
 		{
-			if (Meta == null)
-				Meta = new Dictionary<string, object> ();
-			Meta [key] = val;
+			lock (this) {
+				if (Meta == null)
+					Meta = new Dictionary<string, object> ();
+				Meta [key] = val;
+			}
 			if (save) {
 				Save ();
 			}
