@@ -533,8 +533,7 @@ namespace Com.Google.Android.Apps.Analytics {
             IntPtr native_p2 = JNIEnv.NewString(p2);
             // Arguments must follow the signature order: int, String, String.
             try {
-                bool result = CallBoolean(methodId, new JValue(p0), new JValue(native_p1), new JValue(native_p2));
-                return result;
+                return CallBoolean(methodId, new JValue(p0), new JValue(native_p1), new JValue(native_p2));
             } finally {
                 // The references are deleted only after the call returns or throws, since Java
                 // reads the strings during the call.
@@ -568,8 +567,7 @@ namespace Com.Google.Android.Apps.Analytics {
             IntPtr native_p2 = JNIEnv.NewString(p2);
             // Same order as the shorter overload, with the extra int last to match "…I)Z".
             try {
-                bool result = CallBoolean(methodId, new JValue(p0), new JValue(native_p1), new JValue(native_p2), new JValue(p3));
-                return result;
+                return CallBoolean(methodId, new JValue(p0), new JValue(native_p1), new JValue(native_p2), new JValue(p3));
             } finally {
                 // Deleted after the call, for the same reason as in the three-argument overload.
                 JNIEnv.DeleteLocalRef(native_p1);
@@ -655,8 +653,7 @@ namespace Com.Google.Android.Apps.Analytics {
             // returned.
             IntPtr native_p0 = JNIEnv.NewString(p0);
             try {
-                bool result = CallBoolean(methodId, new JValue(native_p0));
-                return result;
+                return CallBoolean(methodId, new JValue(native_p0));
             } finally {
                 JNIEnv.DeleteLocalRef(native_p0);
             }

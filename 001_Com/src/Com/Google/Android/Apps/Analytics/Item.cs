@@ -153,8 +153,7 @@ namespace Com.Google.Android.Apps.Analytics {
 				// ownership.
 				string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 				global::Com.Google.Android.Apps.Analytics.Item.Builder __ret = __this.SetItemCategory (p0);
-				IntPtr __dummy = JNIEnv.ToLocalJniHandle (__ret);
-				return __dummy;
+				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
 
@@ -190,8 +189,7 @@ namespace Com.Google.Android.Apps.Analytics {
 				Builder __this = global::Java.Lang.Object.GetObject<Builder> (native__this, JniHandleOwnership.DoNotTransfer);
 				string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 				global::Com.Google.Android.Apps.Analytics.Item.Builder __ret = __this.SetItemName (p0);
-				IntPtr __dummy = JNIEnv.ToLocalJniHandle (__ret);
-				return __dummy;
+				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
 

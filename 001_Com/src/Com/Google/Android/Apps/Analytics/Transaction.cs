@@ -168,8 +168,7 @@ namespace Com.Google.Android.Apps.Analytics {
 				// managed string.
 				string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 				global::Com.Google.Android.Apps.Analytics.Transaction.Builder __ret = __this.SetStoreName (p0);
-				IntPtr __dummy = JNIEnv.ToLocalJniHandle (__ret);
-				return __dummy;
+				return JNIEnv.ToLocalJniHandle (__ret);
 			}
 #pragma warning restore 0169
 
