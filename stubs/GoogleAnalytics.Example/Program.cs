@@ -1,4 +1,4 @@
-// Example: drives the 001 analytics binding as the app would, and prints what reached the analytics service stand-in.
+// Example: drives the analytics binding (Com) as the app would, and prints what reached the analytics service stand-in.
 using System;
 using Android.App;
 using Com.Google.Android.Apps.Analytics;

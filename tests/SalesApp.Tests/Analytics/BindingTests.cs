@@ -7,7 +7,7 @@ using Xunit;
 
 namespace SalesApp.Tests.Analytics
 {
-    /// <summary>The 001 binding's calls reach the analytics stand-in through the JNI stand-in, and dispatch hands them to the service.</summary>
+    /// <summary>The analytics binding's calls reach the analytics stand-in through the JNI stand-in, and dispatch hands them to the service.</summary>
     public class BindingTests
     {
         static JsonElement[] Dispatched(GoogleAnalyticsTracker tracker)
