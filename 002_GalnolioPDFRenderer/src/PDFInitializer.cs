@@ -62,11 +62,11 @@ namespace Galnolio.PDFRenderer
 
 			// If no resource has this name, the stream is null, CopyTo throws, and the caller
 			// moves to the next location. FileMode.Create overwrites any earlier copy.
-			using (var fileStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("libmupdf.so"))
+			using (var libraryStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("libmupdf.so"))
 			{
 				using (FileStream outStream = new FileStream (destinationPath, FileMode.Create))
 				{
-					fileStream.CopyTo(outStream);
+					libraryStream.CopyTo(outStream);
 				}
 			}
 		}

@@ -53,15 +53,15 @@ namespace Galnolio.PDFRenderer
 
 			// The caller still holds the activity through the parameter, so the new weak reference
 			// yields it here.
-			Activity temp;
-			_context.TryGetTarget(out temp);
+			Activity activity;
+			_context.TryGetTarget(out activity);
 
-			_core = new MuPDFCore(temp, _path, PDFInitializer.LibraryPath);
+			_core = new MuPDFCore(activity, _path, PDFInitializer.LibraryPath);
 
-			_docView = new MuPDFReaderView(temp);
+			_docView = new MuPDFReaderView(activity);
 			// This view is passed as the rendering listener, so the adapter's start and end
 			// notices reach the two events below.
-			_adapter = new MuPDFPageAdapter(temp, _core, this);
+			_adapter = new MuPDFPageAdapter(activity, _core, this);
 			_docView.Adapter = _adapter;
 
 			_docView.DisplayedViewIndex = 0;

@@ -21,13 +21,13 @@ namespace Galnolio.PDFRenderer
 		/// <summary>
 		/// Only page views release their bitmaps; other views are left as they are.
 		/// </summary>
-		public override void ApplyToView (Android.Views.View p0)
+		public override void ApplyToView (Android.Views.View view)
 		{
-			var bitmap = p0 as MuPDFPageView;
+			var pageView = view as MuPDFPageView;
 
-			if (bitmap != null)
+			if (pageView != null)
 			{
-				bitmap.ReleaseBitmaps ();
+				pageView.ReleaseBitmaps ();
 			}
 		}
 	}
