@@ -449,7 +449,7 @@ namespace BelroNex.Mono.Model
 				return null;
 
 			// The caller owns the returned stream and must dispose it.
-			return (Stream) new FileStream (fpath, FileMode.Open);
+			return new FileStream (fpath, FileMode.Open);
 		}
 
 		public void RunInTransaction(Action action) {
