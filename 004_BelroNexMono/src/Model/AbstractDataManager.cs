@@ -160,7 +160,7 @@ namespace BelroNex.Mono.Model
 					continue;
 				}
 
-				var obj = items[newObj.Id];
+				var oldObj = items[newObj.Id];
 
 				// Matched ids are removed, so whatever is left in items afterwards is exactly the
 				// set to delete.
@@ -170,7 +170,7 @@ namespace BelroNex.Mono.Model
 
 				foreach (var column in columns) {
 					var newValue = column.GetValue(newObj);
-					var oldValue = column.GetValue(obj);
+					var oldValue = column.GetValue(oldObj);
 
 					// A null incoming value never counts as a change, matching Merge, which leaves
 					// such columns as stored.
