@@ -12,7 +12,7 @@ namespace BelroNex.Mono.Model
 	/// <summary>
 	/// Front end over QueryScheduler: each command runs on the scheduler's single worker thread.
 	/// "Sync" variants block until it has run and return the SQLite-net result; plain variants
-	/// return as soon as the work is queued.
+	/// wait for it as well but return nothing.
 	/// </summary>
 	public class QueryManager
 	{
