@@ -259,19 +259,19 @@ namespace SalesApp {
 				// do not use up a rank, so for children [a, x, b] with x unknown, a gets 0 and b
 				// gets 1.
 				int rank = 0;
-				foreach(String child in item.JsonChildren) {
-					if(!idMap.ContainsKey(child)) {
-						Logger.Warning(GetType().Name, "Unknown child: '{0}' in '{1}'", child, item.Id);
+				foreach(String childId in item.JsonChildren) {
+					if(!idMap.ContainsKey(childId)) {
+						Logger.Warning(GetType().Name, "Unknown child: '{0}' in '{1}'", childId, item.Id);
 						continue;
 					}
 					
-					T child2 = idMap[child];
+					T child = idMap[childId];
 					into.Add(new Child() {
-						Id = String.Format("{0}--{1}", item.Id, child),
+						Id = String.Format("{0}--{1}", item.Id, childId),
 						ParentId = item.Id,
 						ParentType = item.Kind,
-						ChildId = child2.Id,
-						ChildType = child2.Kind,
+						ChildId = child.Id,
+						ChildType = child.Kind,
 						Rank = rank++,
 					});
 				}
