@@ -83,12 +83,12 @@ namespace SalesApp.Migrations {
 				// The using declaration also closes the connection when a read below throws.
 				using var db = new SQLiteConnection(manager.DatabasePath, manager.DatabaseFlags);
 				db.CreateTable<DatabaseMeta>();
-				var mans = from m in db.Table<DatabaseMeta>() where m.Key == VERSION_KEY select m;
-				var man = mans.FirstOrDefault();
-				if(man != null) {
+				var metas = from m in db.Table<DatabaseMeta>() where m.Key == VERSION_KEY select m;
+				var meta = metas.FirstOrDefault();
+				if(meta != null) {
 					// int.Parse throws on a malformed value, and the catch then treats the
 					// database as migrated.
-					version = int.Parse(man.Value);
+					version = int.Parse(meta.Value);
 				}
 				db.Close();
 			} catch(Exception) {
