@@ -55,15 +55,15 @@ namespace SalesApp.Migrations
 			File.Delete(dbPath);
 
 			var downloadsPath = Path.Combine(appData.DatabaseFolder, "downloads.db");
-			var connection2 = new SQLiteConnection(downloadsPath, appData.DatabaseFlags);
-			connection2.CreateTable<Registration>();
+			var downloadsConnection = new SQLiteConnection(downloadsPath, appData.DatabaseFlags);
+			downloadsConnection.CreateTable<Registration>();
 			// Materialised before the loop so the deletes do not run against a live query.
-			var items = connection2.Table<Registration>().Where(r => r.Group == "global").ToList();
+			var items = downloadsConnection.Table<Registration>().Where(r => r.Group == "global").ToList();
 			foreach (var reg in items.ToList())
 			{
-				connection2.Delete(reg);
+				downloadsConnection.Delete(reg);
 			}
-			connection2.Close();
+			downloadsConnection.Close();
 		}
 
 		private class StoredData
