@@ -53,8 +53,7 @@ namespace SalesApp
 			get
 			{
 				// Mixed children are returned in the parent's child-id order, not grouped by type.
-				var result = Children<Document, ImageGallery, UrlDocument>();
-				return result;
+				return Children<Document, ImageGallery, UrlDocument>();
 			}
 		}
 	}
