@@ -173,18 +173,18 @@ namespace SalesApp.Modules.ProductCatalogue
 			if (Meta == null || !Meta.ContainsKey (key)) {
 				return new List<T> ();
 			}
-			var obj = Meta [key];
+			var value = Meta [key];
 			// After JSON loading, lists arrive as JArray; they are converted once and put back
 			// without saving, so later reads get the typed list.
-			if (obj is JArray) {
-				var arr = obj as JArray;
+			if (value is JArray) {
+				var arr = value as JArray;
 				var list = JsonUtils.Cast<List<T>> (arr);
 				if (list != null) {
 					Set (key, list, false);
 					return list;
 				}
-			} else if (obj is List<T>) {
-				return obj as List<T>;
+			} else if (value is List<T>) {
+				return value as List<T>;
 			} 
 			return new List<T> ();
 		}
