@@ -55,12 +55,7 @@ namespace SalesApp.Droid.Fragments
             set;
         }
         
-        protected UserData UserDataa
-		{
-			get { return SalesAppApplication.UserData; }
-		}
-		
-		protected AppData AppDataa
+        protected AppData AppData
 		{
 			get { return SalesAppApplication.AppData; }
 		}
@@ -149,7 +144,7 @@ namespace SalesApp.Droid.Fragments
 			if (!string.IsNullOrEmpty (product.ImageUrl)) {
 				// The download finishes off the UI thread, so the image is set through
 				// RunOnUiThread. A faulted download leaves the current photo unchanged.
-				AppDataa.Downloads.Get (product.ImageUrl).ContinueWith (task =>{
+				AppData.Downloads.Get (product.ImageUrl).ContinueWith (task =>{
 					((Activity)Activity).RunOnUiThread (() =>{
 						 if (!task.IsFaulted) {
 		                     var logoUri = Android.Net.Uri.Parse(task.Result.Path);
@@ -168,16 +163,16 @@ namespace SalesApp.Droid.Fragments
 			
 			mediaThumbList.ItemClick -= OnItemClick;
 			
-            var topic = UserDataa.ActiveTopic;
+            var topic = UserData.ActiveTopic;
 			if (topic == null)
 			{
 				// Falls back to StartWith when no topic is active.
-				topic = UserDataa.StartWith;
+				topic = UserData.StartWith;
 			}
 			 
 	        var view = topic.RootView;
 	        
-	        var categoryList = new QueryList<Category> (UserDataa, view.Query);
+	        var categoryList = new QueryList<Category> (UserData, view.Query);
 			// Subscribed on every Initialize and in OnResume, and removed in OnPause.
 			SalesApp.Droid.SalesAppApplication.UserData.CurrentLanguageChanged += OnCurrentLanguageChange;
 			product = categoryList [GroupPosition].Children<Product> () [ChildPosition];
@@ -253,7 +248,7 @@ namespace SalesApp.Droid.Fragments
 				var doc = item as Document;
 				if (doc != null) {
 					if (!doc.DisableShare) {
-						wrappedThing.Selected = AppDataa.ActiveUserData.DocumentRequest.HasSelected (doc);
+						wrappedThing.Selected = AppData.ActiveUserData.DocumentRequest.HasSelected (doc);
 						if (!wrappedThing.Selected) {
 							selectedAll = false;
 						}
