@@ -57,7 +57,7 @@ namespace SalesApp.Droid.Activities
 
         protected UserData UserData => SalesAppApplication.UserData;
 
-        protected Topic Topicc => UserData.ActiveTopic;
+        protected Topic ActiveTopic => UserData.ActiveTopic;
 
         protected UserDataSynchronizer Syncer => UserData.Synchronizer;
 
@@ -262,10 +262,10 @@ namespace SalesApp.Droid.Activities
                 {
 
                     //if it is product show home screen
-                    Android.Support.V4.App.Fragment PRODUCT_FRAGMENT = CheckIfFragmentExists("PRODUCT_FRAGMENT");
+                    Android.Support.V4.App.Fragment productFragment = CheckIfFragmentExists("PRODUCT_FRAGMENT");
                     // On a tablet, back from a product screen returns to home. Back from home
                     // leaves the activity.
-                    if (PRODUCT_FRAGMENT != null)
+                    if (productFragment != null)
                     {
                         ShowHomeScreen();
                     }
@@ -883,7 +883,7 @@ namespace SalesApp.Droid.Activities
             if (ordered.Count > 0)
                 {
 
-                var lang = new LanguageAdapterModel(ordered[0].Value, ordered[0].Key.ToString(), true);
+                var lang = new LanguageAdapterModel(ordered[0].Value, ordered[0].Key, true);
                 languages.Add(lang);
                 }
 
