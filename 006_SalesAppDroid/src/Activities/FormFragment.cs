@@ -205,17 +205,16 @@ namespace SalesApp.Droid.Activities {
 					activity.TopBarPhone.FirstButton.Text = Resources.GetString (SalesApp.Droid.Resource.String.home_title_back);		
 					activity.TopBarPhone.SecondButton.Text = Resources.GetString (SalesApp.Droid.Resource.String.home_title_search);
 				
-					Color rainMattorn = Color.ParseColor (this.SalesAppApplication.State.ProductCatalogueCategoryTableSelectionFontColor);
-					Color madang = Color.ParseColor (this.SalesAppApplication.State.BlueButtonFontColor);
-					Color madang08 = Color.ParseColor (this.SalesAppApplication.State.BlueButtonFocus);
-					Color rainMattorn1 = Color.ParseColor (this.SalesAppApplication.State.ProductCatalogueCategoryTableSelectionFontColor);
-					Color elfGreen = Color.ParseColor (this.SalesAppApplication.State.ProductCatalogueCategorySeparatorColor);
-					Color casper = Color.ParseColor (this.SalesAppApplication.State.GrayButtonFocus);
+					Color selectionFontColor = Color.ParseColor (this.SalesAppApplication.State.ProductCatalogueCategoryTableSelectionFontColor);
+					Color blueButtonFontColor = Color.ParseColor (this.SalesAppApplication.State.BlueButtonFontColor);
+					Color blueButtonFocusColor = Color.ParseColor (this.SalesAppApplication.State.BlueButtonFocus);
+					Color separatorColor = Color.ParseColor (this.SalesAppApplication.State.ProductCatalogueCategorySeparatorColor);
+					Color grayButtonFocusColor = Color.ParseColor (this.SalesAppApplication.State.GrayButtonFocus);
 
-					activity.TopBarPhone.FirstButton.SetBackgroundFocusColor (elfGreen, casper);
+					activity.TopBarPhone.FirstButton.SetBackgroundFocusColor (separatorColor, grayButtonFocusColor);
 					activity.TopBarPhone.FirstButton.SetFontColor (Color.Black);
-					activity.TopBarPhone.SecondButton.SetBackgroundFocusColor (rainMattorn, madang08);
-					activity.TopBarPhone.SecondButton.SetFontColor (madang);
+					activity.TopBarPhone.SecondButton.SetBackgroundFocusColor (selectionFontColor, blueButtonFocusColor);
+					activity.TopBarPhone.SecondButton.SetFontColor (blueButtonFontColor);
 
 					activity.TopBarPhone.FirstButton.Visibility = ViewStates.Visible;
 					activity.TopBarPhone.SecondButton.Visibility = ViewStates.Visible;
@@ -301,16 +300,16 @@ namespace SalesApp.Droid.Activities {
 		void SetColors ()
 		{
 
-			Color rainMattorn = Color.ParseColor (this.SalesAppApplication.State.ProductCatalogueCategoryTableSelectionFontColor);
-			Color madang08 = Color.ParseColor (this.SalesAppApplication.State.BlueButtonFocus);
-			Color elfGreen = Color.ParseColor (this.SalesAppApplication.State.ProductCatalogueCategorySeparatorColor);
-			Color casper = Color.ParseColor (this.SalesAppApplication.State.GrayButtonFocus);
-			Color madang = Color.ParseColor (this.SalesAppApplication.State.BlueButtonFontColor);
+			Color selectionFontColor = Color.ParseColor (this.SalesAppApplication.State.ProductCatalogueCategoryTableSelectionFontColor);
+			Color blueButtonFocusColor = Color.ParseColor (this.SalesAppApplication.State.BlueButtonFocus);
+			Color separatorColor = Color.ParseColor (this.SalesAppApplication.State.ProductCatalogueCategorySeparatorColor);
+			Color grayButtonFocusColor = Color.ParseColor (this.SalesAppApplication.State.GrayButtonFocus);
+			Color blueButtonFontColor = Color.ParseColor (this.SalesAppApplication.State.BlueButtonFontColor);
 
-			CloseSessionButton.SetFontColor (madang);
-			CloseSessionButton.SetBackgroundColor (rainMattorn);
+			CloseSessionButton.SetFontColor (blueButtonFontColor);
+			CloseSessionButton.SetBackgroundColor (selectionFontColor);
 		
-			CancelButton.SetBackgroundFocusColor (elfGreen, casper);
+			CancelButton.SetBackgroundFocusColor (separatorColor, grayButtonFocusColor);
 
 			BarcodeTextView.SetTextColor (Color.ParseColor(this.SalesAppApplication.State.ProductCatalogueCategoryTableFontColor));
 			MakePhotoTextView.SetTextColor (Color.ParseColor(this.SalesAppApplication.State.ProductCatalogueCategoryTableFontColor));
@@ -528,14 +527,14 @@ namespace SalesApp.Droid.Activities {
 		//Event
 		void OnEnterBarcodeLayoutClick (object sender, EventArgs e)
 		{
-			Color rainMattorn = Color.ParseColor (this.SalesAppApplication.State.ProductCatalogueCategoryTableSelectionFontColor);
-			Color madang = Color.ParseColor (this.SalesAppApplication.State.BlueButtonFontColor);
+			Color selectionFontColor = Color.ParseColor (this.SalesAppApplication.State.ProductCatalogueCategoryTableSelectionFontColor);
+			Color blueButtonFontColor = Color.ParseColor (this.SalesAppApplication.State.BlueButtonFontColor);
 
 			// A new dialog is made only when none is on screen, so repeated taps do not stack
 			// dialogs. Each new dialog is subscribed afresh, and its entry handler is removed
 			// again on dismiss.
 			if (enterBarcodeDialog == null || !enterBarcodeDialog.IsShowing) {
-				enterBarcodeDialog = new InputBarcodeDialog (Activity, rainMattorn, madang);
+				enterBarcodeDialog = new InputBarcodeDialog (Activity, selectionFontColor, blueButtonFontColor);
 				enterBarcodeDialog.OnEnterBarcodeNumber += OnEnterBarcodeNumber;
 				enterBarcodeDialog.DismissEvent += OnEnterBarcodeNumberDimiss;
 				enterBarcodeDialog.Show ();
