@@ -183,7 +183,7 @@ namespace SalesApp.Droid.Activities {
 			userSegmentColorModel.EmailColor = Color.ParseColor (SalesAppApplication.State.ProductCatalogueCategoryTableSelectionColor);
 			userSegmentColorModel.PlusColor = Color.White;
 			userSegmentColorModel.PlusBackgroundColor = Color.Black; 
-			UserSegment userSegment = new UserSegment ((Context)Activity, userSegmentColorModel, SalesAppApplication.IsTablet);
+			UserSegment userSegment = new UserSegment (Activity, userSegmentColorModel, SalesAppApplication.IsTablet);
 			userSegment.Visibility = ViewStates.Visible;
 			userSegment.SetUser (user);
 			// A new segment is added on each Initialize. The container is never cleared first.
@@ -196,7 +196,7 @@ namespace SalesApp.Droid.Activities {
 			typefaceRadioGroupColorModel.BackgroundColor = Color.ParseColor (SalesAppApplication.State.ProductCatalogueProductTableBackgroundColor);
 			typefaceRadioGroupColorModel.TickColor = Color.ParseColor (SalesAppApplication.State.ProductCatalogueCategoryTableSelectionColor);
 			typefaceRadioGroupColorModel.FontColor = Color.ParseColor (SalesAppApplication.State.ProductCatalogueCategoryTableFontColor);
-			LanguageRadioButton languageRadioButton = new LanguageRadioButton ((Context)Activity, typefaceRadioGroupColorModel);
+			LanguageRadioButton languageRadioButton = new LanguageRadioButton (Activity, typefaceRadioGroupColorModel);
 			string defaultLanguage = user.Preferences.DefaultLanguage;
 			Dictionary<string, string> languages = SalesAppApplication.AppData.App.Account.Languages;
 			// One radio button is created per configured language. The Tag holds the key, the text
@@ -204,7 +204,7 @@ namespace SalesApp.Droid.Activities {
 			// is checked.
 			foreach (KeyValuePair<string, string> entry in languages) {
 				int padding = (int)Resources.GetDimension (Resource.Dimension.padding);
-				languageRadioButton = new LanguageRadioButton ((Context)Activity, typefaceRadioGroupColorModel);
+				languageRadioButton = new LanguageRadioButton (Activity, typefaceRadioGroupColorModel);
 				languageRadioButton.SetBackgroundColor (typefaceRadioGroupColorModel.BackgroundColor);
 				languageRadioButton.Text = entry.Value;
 				languageRadioButton.Tag = entry.Key;

@@ -320,7 +320,7 @@ namespace SalesApp.Droid.Activities {
 			// changes all three at once.
 			GradientDrawable gradientDrawable = new GradientDrawable ();
 			gradientDrawable.SetSize(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
-			gradientDrawable.SetColor((int)Color.ParseColor(this.SalesAppApplication.State.ProductCatalogueProductTableBackgroundColor));
+			gradientDrawable.SetColor(Color.ParseColor(this.SalesAppApplication.State.ProductCatalogueProductTableBackgroundColor));
 			gradientDrawable.SetCornerRadius (Resources.GetDimension(Resource.Dimension.corner_radios));
 			BarcodeLayout.SetBackgroundDrawable (gradientDrawable);
 			MakePhotoLayout.SetBackgroundDrawable (gradientDrawable);
@@ -447,13 +447,13 @@ namespace SalesApp.Droid.Activities {
 		/// scan the user cancels, which leaves the form unchanged.
 		/// </summary>
 		async void ScanZxing(){
-			PackageManager packageManager = (Activity as Context).PackageManager;
+			PackageManager packageManager = Activity.PackageManager;
 			if(!packageManager.HasSystemFeature(PackageManager.FeatureCamera)){
-				Toast.MakeText (Activity as Context, Resources.GetString(SalesApp.Droid.Resource.String.noCameraSupported), ToastLength.Short).Show ();
+				Toast.MakeText (Activity, Resources.GetString(SalesApp.Droid.Resource.String.noCameraSupported), ToastLength.Short).Show ();
 				return;
 			}
 
-			var scanner = new MobileBarcodeScanner((Context)Activity);
+			var scanner = new MobileBarcodeScanner(Activity);
 			var options = new MobileBarcodeScanningOptions
 			{
 				PossibleFormats = new List<ZXing.BarcodeFormat>
@@ -496,7 +496,7 @@ namespace SalesApp.Droid.Activities {
 			// The scan area is shown only when the topic asks for capture info and the device has
 			// a camera; otherwise its visibility is left as the layout sets it, or hidden.
 			if (scanCaptureInfo) {
-				PackageManager packageManager = (Activity as Context).PackageManager;
+				PackageManager packageManager = Activity.PackageManager;
 				if(packageManager.HasSystemFeature(PackageManager.FeatureCamera)){
 					BarcodeLayoutWithtitle.Visibility = ViewStates.Visible;
 					// A missing barcode_source value becomes an empty title instead of causing a
@@ -510,7 +510,7 @@ namespace SalesApp.Droid.Activities {
 		}
 
 		void BadgeEntryInfoModule(){
-			PackageManager packageManager = (Activity as Context).PackageManager;
+			PackageManager packageManager = Activity.PackageManager;
 			if(packageManager.HasSystemFeature(PackageManager.FeatureCamera)){
 				MakePhotoLayout.Visibility = ViewStates.Visible;
 				MakePhotoLayout.Click += OnMakePhotoClick;
@@ -661,7 +661,7 @@ namespace SalesApp.Droid.Activities {
 		public string GetPath (Android.Net.Uri contentUri)
 		{
 			string[] projection = { MediaStore.MediaColumns.Data };
-			ContentResolver cr = (Activity as Context).ContentResolver;
+			ContentResolver cr = Activity.ContentResolver;
 			ICursor cursor = cr.Query (contentUri, projection, null, null, null);
 			if (cursor != null && cursor.Count > 0) {
 				cursor.MoveToFirst ();

@@ -145,7 +145,7 @@ namespace SalesApp.Droid.Fragments
 				// The download finishes off the UI thread, so the image is set through
 				// RunOnUiThread. A faulted download leaves the current photo unchanged.
 				AppData.Downloads.Get (product.ImageUrl).ContinueWith (task =>{
-					((Activity)Activity).RunOnUiThread (() =>{
+					Activity.RunOnUiThread (() =>{
 						 if (!task.IsFaulted) {
 		                     var logoUri = Android.Net.Uri.Parse(task.Result.Path);
 				             this.ProductsPhoto.SetImageURI(logoUri);
