@@ -83,7 +83,7 @@ namespace SalesApp.Droid.Activities {
 				if (isTypeFace) {
 					inputMethodManager.ShowSoftInput (v, ShowFlags.Forced);
 				} else {
-					inputMethodManager.HideSoftInputFromWindow (v.WindowToken, 0);
+					inputMethodManager.HideSoftInputFromWindow (v.WindowToken, HideSoftInputFlags.None);
 				}
 			}
 			return true;

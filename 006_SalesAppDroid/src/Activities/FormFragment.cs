@@ -180,7 +180,7 @@ namespace SalesApp.Droid.Activities {
 				if (v is TypefaceEditText) {
 					imm.ShowSoftInput (v, ShowFlags.Implicit);
 				} else {
-					imm.HideSoftInputFromWindow (v.WindowToken, 0);			
+					imm.HideSoftInputFromWindow (v.WindowToken, HideSoftInputFlags.None);			
 				}
 			}
 
@@ -241,7 +241,7 @@ namespace SalesApp.Droid.Activities {
 			RemoveEvents ();
 			if(SalesAppApplication.IsTablet){
 				var imm = (InputMethodManager) Activity.GetSystemService (Context.InputMethodService);
-				imm.HideSoftInputFromWindow (this.View.WindowToken, 0);
+				imm.HideSoftInputFromWindow (this.View.WindowToken, HideSoftInputFlags.None);
 				Activity.Finish ();
 			}else{
 				(this.Activity as HomeActivity).RemoveFragment(this);
@@ -289,7 +289,7 @@ namespace SalesApp.Droid.Activities {
 
 			if(SalesAppApplication.IsTablet){
 				var imm = (InputMethodManager) Activity.GetSystemService (Context.InputMethodService);
-				imm.HideSoftInputFromWindow (this.View.WindowToken, 0);
+				imm.HideSoftInputFromWindow (this.View.WindowToken, HideSoftInputFlags.None);
 				Activity.Finish ();
 
 			}else{
