@@ -146,8 +146,8 @@ namespace SalesApp.Droid.Activities
 			{
 				// Only TypefaceEditText views raise the keyboard; touching any other view hides
 				// it.
-				var item = v is TypefaceEditText;
-                if (item)
+				var isEditText = v is TypefaceEditText;
+                if (isEditText)
                 {
                     inputManager.ShowSoftInput(v, ShowFlags.Implicit);
                 }

@@ -38,17 +38,17 @@ namespace SalesApp.Droid.Activities
 
         public bool OnTouch(View v, MotionEvent e)
         {
-            var tst = (InputMethodManager)GetSystemService(Activity.InputMethodService);
+            var inputManager = (InputMethodManager)GetSystemService(Activity.InputMethodService);
             if (v != null)
             {
                 var isTypeFace = (v is TypefaceEditText);
                 if (isTypeFace)
                 {
-                    tst.ShowSoftInput(v, ShowFlags.Implicit);
+                    inputManager.ShowSoftInput(v, ShowFlags.Implicit);
                 }
                 else
                 {
-                    tst.HideSoftInputFromWindow(v.WindowToken, HideSoftInputFlags.None);
+                    inputManager.HideSoftInputFromWindow(v.WindowToken, HideSoftInputFlags.None);
                 }
             }
             return true;

@@ -29,7 +29,7 @@ namespace SalesApp.Droid.Fragments
 		private TypefaceEditText loginEditText;
 		private TypefaceButton loginButton;
 		private TypefaceTextView label;
-		bool password;
+		bool inputPassword;
 		
 		private RelativeLayout loginForm;
 	    private RelativeLayout registrationForm;
@@ -60,11 +60,11 @@ namespace SalesApp.Droid.Fragments
 		/// </summary>
 		private bool InputPassword
 		{
-			get { return password; }
+			get { return inputPassword; }
 			set {
-				password = value;
+				inputPassword = value;
 				
-				if (password)
+				if (inputPassword)
 				{
 					loginEditText.InputType = InputTypes.ClassText | InputTypes.TextVariationPassword;
 					loginEditText.Hint = "Password";
@@ -266,18 +266,18 @@ namespace SalesApp.Droid.Fragments
 		private void HandleClick (object sender, EventArgs e)
 		{
 			if (OnLoginClick != null) {
-				LoginArgs larg = new LoginArgs ();
+				LoginArgs loginArgs = new LoginArgs ();
 				if (InputPassword)
 				{
-					larg.Password = loginEditText.Text;
+					loginArgs.Password = loginEditText.Text;
 				}
 				else
 				{
-					larg.Email = loginEditText.Text;
+					loginArgs.Email = loginEditText.Text;
 				}
 				
-				larg.Organization = organizationEditText.Text;
-				OnLoginClick (larg);
+				loginArgs.Organization = organizationEditText.Text;
+				OnLoginClick (loginArgs);
 			}
 		}
 

@@ -339,8 +339,8 @@ namespace SalesApp.Droid.Fragments
 			// through intent extras.
 			SalesAppApplication.ThingToView = thing;
 	        
-	        var vars = new Intent(Activity, typeof (MediaPreviewActivity));
-	        StartActivity(vars);
+	        var intent = new Intent(Activity, typeof (MediaPreviewActivity));
+	        StartActivity(intent);
         }
 		
 		private void OnRefreshBadge (object sender,int e)
