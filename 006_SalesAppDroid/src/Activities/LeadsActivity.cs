@@ -85,10 +85,9 @@ namespace SalesApp.Droid.Activities
             var productCatalogueCategorySeparatorColor = Color.ParseColor(SalesAppApplication.State.ProductCatalogueCategorySeparatorColor);
             var grayButtonFocusColor = Color.ParseColor(SalesAppApplication.State.GrayButtonFocus);
             var productCatalogueProdTableBackCol = Color.ParseColor(SalesAppApplication.State.ProductCatalogueProductTableBackgroundColor);
-            var greenButtonFontColor = Color.ParseColor(SalesAppApplication.State.BlueButtonFontColor);
 
             Save.SetBackgroundFocusColor(greenCategoryTableSelectionFontColor, blueButtonFocusColor);
-            Save.SetFontColor(greenButtonFontColor);
+            Save.SetFontColor(blueButtonFontColor);
             Cancel.SetBackgroundFocusColor(productCatalogueCategorySeparatorColor, grayButtonFocusColor);
 
             var loadingBarColor = this.Resources.GetColor(Resource.Color.white);

@@ -144,8 +144,6 @@ namespace SalesApp.Droid.Activities
                 }
                 else
                 {
-                    var userData = UserData;
-
                     NavigateToHomeActivity();
                 }
             }
@@ -235,12 +233,12 @@ namespace SalesApp.Droid.Activities
             password = e.Password;
 
             var authentication = SalesApp.Droid.SalesAppApplication.AppData.Authentication;
-            var appData = SalesApp.Droid.SalesAppApplication.AppData.App;
+            var app = SalesApp.Droid.SalesAppApplication.AppData.App;
 
 
             loginFragment.DisableUI();
 
-            host = appData.UsesFullLogin == true ? string.Format("https://{0}.conversations.sales-host.example", organization) : appData.Backend;
+            host = app.UsesFullLogin == true ? string.Format("https://{0}.conversations.sales-host.example", organization) : app.Backend;
 
 
             if (SalesAppApplication.State.Backend != null)
@@ -273,7 +271,6 @@ namespace SalesApp.Droid.Activities
             ShowBusyDialog();
 
             var authentication = SalesApp.Droid.SalesAppApplication.AppData.Authentication;
-            var appData = SalesApp.Droid.SalesAppApplication.AppData.App;
 
 
             loginFragment.DisableUI();

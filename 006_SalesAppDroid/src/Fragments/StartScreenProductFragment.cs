@@ -107,8 +107,7 @@ namespace SalesApp.Droid.Fragments
 			selectAllButton.SetBackgroundFocusColor(colorFontNormal, colorFocus);
             selectAllButton.SetFontColor(Color.ParseColor(this.SalesAppApplication.State.BlueButtonFontColor));
 			
-			string text = Resources.GetString (Resource.String.select_all);
-			selectAllButton.Text = text;
+			selectAllButton.Text = Resources.GetString (Resource.String.select_all);
 			mediaThumbList.Adapter = mediaAdapter;
 			
 			selectAllButton.Click += SelectAllButtonClick;
@@ -291,8 +290,7 @@ namespace SalesApp.Droid.Fragments
 
 		void OnUnselectDoc (object sender, int e)
 		{
-			string text = string.Empty;
-			text = Resources.GetString (Resource.String.select_all);
+			string text = Resources.GetString (Resource.String.select_all);
 			allSelected = false;
 			selectAllButton.Text = text;
 		}
