@@ -134,7 +134,7 @@ namespace SalesApp.Droid.Widgets
 
 			userDetailsContainer = viewContainer.FindViewById<LinearLayout> (Resource.Id.flyout_layout_user_details_container);
             keepInTouchButton = viewContainer.FindViewById<FrameLayout>(Resource.Id.flyout_layout_keep_in_touch_button);
-            keepInTouchBadge = (TypefaceTextView) viewContainer.FindViewById<TypefaceTextView>(Resource.Id.flyout_layout_keep_in_touch_button_badge);
+            keepInTouchBadge = viewContainer.FindViewById<TypefaceTextView>(Resource.Id.flyout_layout_keep_in_touch_button_badge);
             topicsButton = viewContainer.FindViewById<FrameLayout>(Resource.Id.flyout_layout_topics_button);
             languageDropDownButton = viewContainer.FindViewById<FrameLayout>(Resource.Id.flyout_layout_language_button);
             userDropdownButton = viewContainer.FindViewById<FrameLayout>(Resource.Id.flyout_layout_user_dropDown_button);
