@@ -91,7 +91,6 @@ namespace SalesApp.Droid.Widgets
             progressBar = viewContainer.FindViewById<ProgressBarWithPopup>(Resource.Id.topBar_progress_bar);
             flyoutOpenerButton = viewContainer.FindViewById<FrameLayout>(Resource.Id.top_bar_phone_show_flyout_button);
             copilotLogo = viewContainer.FindViewById<ImageView>(Resource.Id.topBar_copilot_logo);
-            var secondButton = viewContainer.FindViewById<TypefaceButton>(Resource.Id.accountActivity_save_button);
 
             flyoutOpenerButton.Click += OnShowFlyoutButtonClick;
             // Tapping the logo opens the flyout, the same as the opener button.
