@@ -15,7 +15,7 @@ namespace SalesApp.Droid.Widgets
     /// </summary>
     public class FormComboBox : TypefaceSpinner, IInputField
     {
-        private string key;
+        private string selectedValue;
         private bool allowEmpty;
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace SalesApp.Droid.Widgets
 
             // Stores the matched display text, not the dictionary key; the appended blank entry
             // is stored as it is, which clears the answer.
-            key = item == string.Empty ? item : Field.Values.FirstOrDefault(x => x.Value == item).Value;
+            selectedValue = item == string.Empty ? item : Field.Values.FirstOrDefault(x => x.Value == item).Value;
             Save();
         }
 
@@ -105,8 +105,8 @@ namespace SalesApp.Droid.Widgets
 	    /// the stored value unchanged.
 	    /// </summary>
 	    public void Save () {
-		    if (key != null) {
-			    Request.Set (Field.Id, key, true);
+		    if (selectedValue != null) {
+			    Request.Set (Field.Id, selectedValue, true);
 		    }
 	    }
     }
