@@ -88,14 +88,14 @@ namespace SalesApp.Droid.Adapters
             TopicSegment topicSegment = (TopicSegment)convertView;
             // Both handlers are removed first, so a recycled view never keeps the click action of
             // its earlier role.
-            topicSegment.Click -= UserSegmentClick;
+            topicSegment.Click -= TopicSegmentClick;
             topicSegment.Click -= AddTopicClick;
 
             if (position != topicList.Count - 1)
             {
                 topicSegment.Topic = topicList[position];
                 topicSegment.Visibility = ViewStates.Visible;
-                topicSegment.Click += UserSegmentClick;
+                topicSegment.Click += TopicSegmentClick;
             }
             else if (AddEnabled == false && position == topicList.Count - 1)
             {
@@ -130,7 +130,7 @@ namespace SalesApp.Droid.Adapters
         /// The sender is passed on to handlers as the Topic, with null arguments. The segment is
         /// remembered only when this click marked it for removal.
         /// </summary>
-        void UserSegmentClick(object sender, EventArgs args)
+        void TopicSegmentClick(object sender, EventArgs args)
         {
             TopicSegment topicSegment = (TopicSegment)sender;
             if (removeMode)
