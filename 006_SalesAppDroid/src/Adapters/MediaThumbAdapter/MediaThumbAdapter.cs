@@ -279,14 +279,14 @@ namespace SalesApp.Droid.Adapters.MediaThumbAdapter
 		/// A gallery with no images shows its title and no image, so a recycled view keeps
 		/// nothing of what it showed before.
 		/// </summary>
-		void DrawImageGalleryCell(ImageGallery doc, MediaThumb mediaThumb, int position) {
-			List<ImageGalleryImage> images = doc.Images;
+		void DrawImageGalleryCell(ImageGallery gallery, MediaThumb mediaThumb, int position) {
+			List<ImageGalleryImage> images = gallery.Images;
 			if (images.Count == 0) {
-				mediaThumb.SetTittle (doc.Name);
+				mediaThumb.SetTittle (gallery.Name);
 				mediaThumb.SetVisibility (ViewStates.Invisible);
 				return;
 			}
-			mediaThumb.SetTittle (doc.Name);
+			mediaThumb.SetTittle (gallery.Name);
 			mediaThumb.SetShare(false);
 			// The first image in the gallery serves as the thumbnail.
 			AppDataa.Downloads.Get (images.First().FileUrl).ContinueWith (task => {
