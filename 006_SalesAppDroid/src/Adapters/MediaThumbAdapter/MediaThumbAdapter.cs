@@ -322,8 +322,8 @@ namespace SalesApp.Droid.Adapters.MediaThumbAdapter
 		/// </summary>
 		string GetUrlDocImageUrl(UrlDocument doc) {
 			string docUrl = doc.Url;
-			string[] docId = docUrl.Split ('/');
-			string vidId = docId [docId.Length - 1];
+			string[] urlSegments = docUrl.Split ('/');
+			string vidId = urlSegments [urlSegments.Length - 1];
 			return string.Format ("http://img.youtube.com/vi/{0}/0.jpg", vidId);
 		}
 
