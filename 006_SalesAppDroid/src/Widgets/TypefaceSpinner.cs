@@ -112,10 +112,10 @@ namespace SalesApp.Droid.Widgets
         /// </summary>
         private void OnSpinnerClick(object sender, EventArgs e)
         {
-            var dialog = new AlertDialog.Builder(this.context);
+            var builder = new AlertDialog.Builder(this.context);
             var spinnerAdapter = new SpinnerAdapter(this.context, this.items);
-            dialog.SetAdapter(spinnerAdapter, this);
-            var alert = dialog.Create();
+            builder.SetAdapter(spinnerAdapter, this);
+            var alert = builder.Create();
             alert.Show();
         }
 
