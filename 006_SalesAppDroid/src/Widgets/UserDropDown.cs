@@ -88,7 +88,7 @@ namespace SalesApp.Droid.Widgets
             switchUser = this.dorpdownView.FindViewById<UserDropDownElement>(Resource.Id.SwitchUser);
             userSettings = this.dorpdownView.FindViewById<UserDropDownElementHeader>(Resource.Id.UserDropDownHeader);
 
-            string userSettingsTitle = this.Resources.GetString(Resource.String.AccountSettings);
+            string accountSettingsTitle = this.Resources.GetString(Resource.String.AccountSettings);
             string manageLeadTitle = this.Resources.GetString(Resource.String.ManageLeads);
             string switchUserTitle = this.Resources.GetString(Resource.String.SwitchUser);
             // Reads the signed-in user from SalesAppApplication when the view is built; a null
@@ -97,7 +97,7 @@ namespace SalesApp.Droid.Widgets
 
             // The header's second line, described as the e-mail, is given the Username.
             this.userSettings.SetText(fullUserName, SalesAppApplication.UserData.User.Username);
-            this.accountSettings.SetText(userSettingsTitle);
+            this.accountSettings.SetText(accountSettingsTitle);
             this.manageLeads.SetText(manageLeadTitle);
             this.switchUser.SetText(switchUserTitle);
             // Handlers are attached once here; RemoveEvents undoes each one and must list the same
