@@ -69,17 +69,17 @@ namespace SalesApp.Droid.Widgets
 			nameTextView.SetFontColor(colorModel.NameColor);
 			GradientDrawable backgroundShape = new GradientDrawable();
 			backgroundShape.SetShape(ShapeType.Oval);
-			backgroundShape.SetColor((int)colorModel.PlusBackgroundColor);
+			backgroundShape.SetColor(colorModel.PlusBackgroundColor);
 			plusBackground.SetBackgroundDrawable(backgroundShape);
 			plusTextView.SetFontColor(colorModel.PlusColor);
 			GradientDrawable stroke = new GradientDrawable();
 			stroke.SetShape(ShapeType.Rectangle);
-			stroke.SetColor((int)colorModel.BackgroundColor);
+			stroke.SetColor(colorModel.BackgroundColor);
 			// GetDimension returns pixels as a float and the cast truncates it, so 1.5 becomes 1.
 			stroke.SetStroke((int)Context.Resources.GetDimension(Resource.Dimension.sizeBorderNormal), colorModel.BorderColor);
 			GradientDrawable normalgradientDrawable = new GradientDrawable();
 			normalgradientDrawable.SetShape(ShapeType.Rectangle);
-			normalgradientDrawable.SetColor((int)colorModel.BackgroundColor);
+			normalgradientDrawable.SetColor(colorModel.BackgroundColor);
 			backgroundDrawable = new StateListDrawable();
 			// StateListDrawable uses the first entry that matches, so the pressed entry must come
 			// before the empty set, which matches every state.

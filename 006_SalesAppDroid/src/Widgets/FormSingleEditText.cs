@@ -76,7 +76,7 @@ namespace SalesApp.Droid.Widgets
 		        SetHintTextColor(colorModel.FontColor);
                 var shape = new GradientDrawable();
                 shape.SetShape(ShapeType.Rectangle);
-                shape.SetColor((int)colorModel.BackgroundColor);
+                shape.SetColor(colorModel.BackgroundColor);
                 shape.SetCornerRadius(Context.Resources.GetDimension(Resource.Dimension.borderWidth));
                 SetBackgroundDrawable(shape);
 		    }

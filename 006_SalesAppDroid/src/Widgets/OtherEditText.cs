@@ -55,7 +55,7 @@ namespace SalesApp.Droid.Widgets
 	            shape.SetShape(ShapeType.Rectangle);
 	            // Background and rounded shape apply only when a colour model is given; otherwise
 	            // the theme background stays.
-	            shape.SetColor((int) colorModel.BackgroundColor);
+	            shape.SetColor(colorModel.BackgroundColor);
 	            shape.SetCornerRadius(Context.Resources.GetDimension(Resource.Dimension.borderWidth));
 	            SetBackgroundDrawable(shape);
 	        }
