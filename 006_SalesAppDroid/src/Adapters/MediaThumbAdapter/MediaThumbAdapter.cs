@@ -44,8 +44,8 @@ namespace SalesApp.Droid.Adapters.MediaThumbAdapter
 			this.inflater = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
 			this.context = context;
 			this.highlightColor = color;
-			if (AppDataa.ActiveUserData.HaveActiveDocumentRequest) {
-				this.request = AppDataa.ActiveUserData.DocumentRequest;
+			if (AppData.ActiveUserData.HaveActiveDocumentRequest) {
+				this.request = AppData.ActiveUserData.DocumentRequest;
 			}
 		}
 
@@ -74,7 +74,7 @@ namespace SalesApp.Droid.Adapters.MediaThumbAdapter
 			}
 		}
 
-		protected AppData AppDataa {
+		protected AppData AppData {
 			get{ return SalesAppApplication.AppData; }
 		}
 
@@ -203,7 +203,7 @@ namespace SalesApp.Droid.Adapters.MediaThumbAdapter
 				isInRequest = true;
 			}
 			//make sure the corrrect language version is used
-			doc = doc.LanguageVariant (AppDataa.ActiveUserData.CurrentLanguage);
+			doc = doc.LanguageVariant (AppData.ActiveUserData.CurrentLanguage);
 			mediaThumb.SetTittle (doc.Name);
 			if(doc.DisableShare)
 			{
@@ -222,7 +222,7 @@ namespace SalesApp.Droid.Adapters.MediaThumbAdapter
 			// The download finishes on another thread, so the bitmap is set through RunOnUiThread.
 			// A faulted or unfinished task leaves the thumb without an image, and a thumb recycled
 			// for another position meanwhile is left to that position's download.
-			AppDataa.Downloads.Get (doc.ThumbnailUrl).ContinueWith (task => {
+			AppData.Downloads.Get (doc.ThumbnailUrl).ContinueWith (task => {
 				if (!task.IsCompleted || task.IsFaulted) {
 					return;
 				}
@@ -289,7 +289,7 @@ namespace SalesApp.Droid.Adapters.MediaThumbAdapter
 			mediaThumb.SetTittle (gallery.Name);
 			mediaThumb.SetShare(false);
 			// The first image in the gallery serves as the thumbnail.
-			AppDataa.Downloads.Get (images.First().FileUrl).ContinueWith (task => {
+			AppData.Downloads.Get (images.First().FileUrl).ContinueWith (task => {
 				if (!task.IsCompleted || task.IsFaulted) {
 					return;
 				}
@@ -304,7 +304,7 @@ namespace SalesApp.Droid.Adapters.MediaThumbAdapter
 		void DrawUrlDocumentCell (UrlDocument doc, MediaThumb mediaThumb, int position) {
 			mediaThumb.SetTittle (doc.Name);
 			string imageUrl = GetUrlDocImageUrl (doc);
-			AppDataa.Downloads.Get (imageUrl).ContinueWith (task => {
+			AppData.Downloads.Get (imageUrl).ContinueWith (task => {
 				if (!task.IsCompleted || task.IsFaulted) {
 					return;
 				}
